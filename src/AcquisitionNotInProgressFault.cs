@@ -1,0 +1,19 @@
+// ReSharper disable once CheckNamespace
+namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// Raised when an operation needs an acquisition in progress and none is.
+    /// </summary>
+    [DataContract(Namespace = "http://acquisition.example/acquisition")]
+    public class AcquisitionNotInProgressFault : AcquisitionFault
+    {
+        /// <summary>
+        /// Initialises a new instance of the <see cref="AcquisitionNotInProgressFault" /> class.
+        /// </summary>
+        public AcquisitionNotInProgressFault()
+        {
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace NORVOLOR.Mustang.Acquisition.CommonData.E2H.Acquisition
+{
+    using System.Runtime.Serialization;
+
+    using NORVOLOR.Mustang.Acquisition.CommonData.E2H.ED;
+    using NORVOLOR.Mustang.Acquisition.CommonData.E2H.ED.XStream;
+    using NORVOLOR.Mustang.Acquisition.CommonData.E2H.FSD;
+    using NORVOLOR.Mustang.Acquisition.CommonData.E2H.Imaging;
+    using NORVOLOR.Mustang.Acquisition.CommonData.E2H.Imaging.Mics;
+
+    /// <summary>
+    /// What an acquisition server can do; each kind of server answers with its own subtype.
+    /// </summary>
+    [DataContract(Namespace = "http://vendor.example/acquisition")]
+    [KnownType(typeof(PausableAcquisitionCapabilities))]
+    [KnownType(typeof(EDAcquisitionCapabilities))]
+    [KnownType(typeof(XStreamCapabilities))]
+    [KnownType(typeof(XStream2Capabilities))]
+    [KnownType(typeof(ImageServerCapabilities))]
+    [KnownType(typeof(MicsImageServerCapabilities))]
+    [KnownType(typeof(FSDServerCapabilities))]
+    public class AcquisitionCapabilities
+    {
+    }
+}

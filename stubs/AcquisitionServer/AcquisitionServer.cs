@@ -1,0 +1,85 @@
+// Stand-in for the acquisition server (a device server not in this repository): one WCF
+// ServiceHost per contract, each on <base address>/<name> with a port of its own.
+namespace AcquisitionServer
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.ServiceModel;
+
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Imaging;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Scan;
+
+    /// <summary>
+    /// Hosts the stand-in services.
+    /// </summary>
+    public sealed class AcquisitionServer : IDisposable
+    {
+        /// <summary>
+        /// The name of the scan service under the base address.
+        /// </summary>
+        public const string ScanControl = "ScanControl";
+
+        /// <summary>
+        /// The name of the image acquisition service under the base address.
+        /// </summary>
+        public const string ImageAcquisitionControl = "ImageAcquisitionControl";
+
+        /// <summary>
+        /// The services in port order: the n-th listens on the base address's port + n, since
+        /// Mono's net.tcp cannot share one port between two ServiceHosts.
+        /// </summary>
+        private static readonly string[] Names = { ScanControl, ImageAcquisitionControl };
+
+        private readonly List<ServiceHost> hosts = new List<ServiceHost>();
+
+        /// <summary>
+        /// Initialises a new instance of the <see cref="AcquisitionServer" /> class and opens every service.
+        /// </summary>
+        /// <param name="baseAddress">The base address, such as net.tcp://localhost:8750/.</param>
+        public AcquisitionServer(Uri baseAddress)
+        {
+            Open<ScanControlService, IScanControl>(Address(baseAddress, ScanControl));
+            Open<ImageAcquisitionControlService, IImageAcquisitionControl>(Address(baseAddress, ImageAcquisitionControl));
+        }
+
+        /// <summary>
+        /// Gets the address of every service.
+        /// </summary>
+        public IEnumerable<Uri> Addresses => hosts.SelectMany(host => host.Description.Endpoints).Select(endpoint => endpoint.Address.Uri);
+
+        /// <summary>
+        /// Gets the address of a service: its name under the base address, on the base port plus
+        /// the service's place in <see cref="Names"/>.
+        /// </summary>
+        /// <param name="baseAddress">The base address.</param>
+        /// <param name="name">The service name, such as <see cref="ScanControl"/>.</param>
+        /// <returns>The service address.</returns>
+        public static Uri Address(Uri baseAddress, string name)
+        {
+            return new UriBuilder(baseAddress)
+            {
+                Port = baseAddress.Port + Array.IndexOf(Names, name),
+                Path = baseAddress.AbsolutePath.TrimEnd('/') + "/" + name
+            }.Uri;
+        }
+
+        /// <inheritdoc />
+        public void Dispose()
+        {
+            foreach (var host in hosts)
+            {
+                host.Abort();
+            }
+        }
+
+        private void Open<TService, TContract>(Uri address)
+        {
+            var host = new ServiceHost(typeof(TService));
+            host.AddServiceEndpoint(typeof(TContract), BindingHelper.GetBindingForAddress(address), address);
+            host.Open();
+            hosts.Add(host);
+        }
+    }
+}

@@ -1,0 +1,208 @@
+// Stand-in for the acquisition server's image acquisition (a device server not in this
+// repository): keeps the state it is given and sends image data computed from its sizes.
+namespace AcquisitionServer
+{
+    using System;
+    using System.ServiceModel;
+
+    using NORVOLOR.Mustang.Acquisition.CommonData.E2H;
+    using NORVOLOR.Mustang.Acquisition.CommonData.E2H.Acquisition;
+    using NORVOLOR.Mustang.Acquisition.CommonData.E2H.Imaging;
+    using NORVOLOR.Mustang.Acquisition.CommonData.Management.Acquisition;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Imaging;
+
+    /// <summary>
+    /// The image acquisition of one client session. Each frame goes out as ImageData tiles of
+    /// whole rows, one byte a pixel, from input 0.
+    /// </summary>
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
+    public sealed class ImageAcquisitionControlService : IImageAcquisitionControl, IDisposable
+    {
+        private const int FrameMilliseconds = 20;
+        private const int MaxTileBytes = 65536;
+
+        private readonly object sync = new object();
+        private readonly IImageAcquisitionNotify callback = OperationContext.Current.GetCallbackChannel<IImageAcquisitionNotify>();
+        private ImageServerState state = new ImageServerState { Width = 64, Height = 64, FrameCount = 1 };
+        private PauseState pauseState;
+        private AcquisitionRun run;
+
+        /// <summary>
+        /// Gets the value of a pixel: a ramp across the image that moves on one step a frame.
+        /// </summary>
+        /// <param name="x">The column.</param>
+        /// <param name="y">The row.</param>
+        /// <param name="frame">The frame number.</param>
+        /// <returns>The pixel value.</returns>
+        private static byte Pixel(int x, int y, int frame)
+        {
+            return unchecked((byte)(x + y + frame));
+        }
+
+        /// <inheritdoc />
+        public AcquisitionCapabilities GetCapabilities()
+        {
+            return new ImageServerCapabilities();
+        }
+
+        /// <inheritdoc />
+        public void Start(SynchronizationMode syncMode)
+        {
+            AcquisitionRun started;
+            lock (sync)
+            {
+                if (run != null)
+                {
+                    throw Faults.Of<AcquisitionFault>("An acquisition is already running.");
+                }
+
+                var frameState = state;
+                started = run = new AcquisitionRun(frameState.FrameCount, FrameMilliseconds, frame => SendFrame(frameState, frame), callback.Paused, callback.Resumed, Finished);
+                if (pauseState != PauseState.None)
+                {
+                    run.Pause();
+                }
+            }
+
+            callback.Started();
+            started.Begin();
+        }
+
+        /// <inheritdoc />
+        public void Stop(StopMode stopMode)
+        {
+            AcquisitionRun running;
+            lock (sync)
+            {
+                running = run ?? throw Faults.Of<AcquisitionNotInProgressFault>("No acquisition is in progress.");
+            }
+
+            running.Stop(stopMode);
+        }
+
+        /// <inheritdoc />
+        public bool TryPause(PauseReason pauseReason)
+        {
+            lock (sync)
+            {
+                var newPauseState = pauseState | ToPauseState(pauseReason.ToString());
+                if (newPauseState == pauseState)
+                {
+                    return false;
+                }
+
+                callback.PauseStateChanged(pauseState, newPauseState);
+                if (pauseState == PauseState.None)
+                {
+                    if (run == null)
+                    {
+                        callback.Paused();
+                    }
+                    else
+                    {
+                        run.Pause();
+                    }
+                }
+
+                pauseState = newPauseState;
+                return true;
+            }
+        }
+
+        /// <inheritdoc />
+        public bool TryResume(ResumeReason resumeReason)
+        {
+            lock (sync)
+            {
+                var newPauseState = pauseState & ~ToPauseState(resumeReason.ToString());
+                if (newPauseState == pauseState)
+                {
+                    return false;
+                }
+
+                callback.PauseStateChanged(pauseState, newPauseState);
+                pauseState = newPauseState;
+                if (pauseState == PauseState.None)
+                {
+                    if (run == null)
+                    {
+                        callback.Resumed();
+                    }
+                    else
+                    {
+                        run.Resume();
+                    }
+                }
+
+                return true;
+            }
+        }
+
+        /// <inheritdoc />
+        public void SetState(ImageServerState newState)
+        {
+            if (newState == null || newState.Width < 1 || newState.Height < 1 || newState.FrameCount < 1)
+            {
+                throw Faults.Validation("The state must be given, with Width, Height and FrameCount of 1 or more.");
+            }
+
+            lock (sync)
+            {
+                state = newState;
+            }
+
+            callback.StateChanged(newState);
+        }
+
+        /// <inheritdoc />
+        public ImageServerState GetState()
+        {
+            lock (sync)
+            {
+                return state;
+            }
+        }
+
+        /// <inheritdoc />
+        public void Dispose()
+        {
+            run?.Stop(StopMode.Immediate);
+        }
+
+        private static PauseState ToPauseState(string reason)
+        {
+            // Each pause and resume reason stands for the pause state of the same name.
+            return (PauseState)Enum.Parse(typeof(PauseState), reason);
+        }
+
+        private void SendFrame(ImageServerState frameState, int frame)
+        {
+            var rowsPerTile = Math.Max(1, MaxTileBytes / frameState.Width);
+            for (var top = 0; top < frameState.Height; top += rowsPerTile)
+            {
+                var rows = Math.Min(rowsPerTile, frameState.Height - top);
+                var buffer = new byte[rows * frameState.Width];
+                for (var row = 0; row < rows; row++)
+                {
+                    for (var x = 0; x < frameState.Width; x++)
+                    {
+                        buffer[(row * frameState.Width) + x] = Pixel(x, top + row, frame);
+                    }
+                }
+
+                callback.ImageData(0, frame, top, 0, buffer);
+            }
+        }
+
+        private void Finished(bool completed)
+        {
+            lock (sync)
+            {
+                run = null;
+            }
+
+            callback.Finished(completed ? AcquisitionResult.Completed : AcquisitionResult.Stopped);
+        }
+    }
+}

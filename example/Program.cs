@@ -25,7 +25,7 @@ namespace ScanExample
         /// Runs the example.
         /// </summary>
         /// <param name="args">The scan service's address, such as net.tcp://localhost:8750/ScanControl.</param>
-        /// <returns>0 when the scan finished, 1 when it did not, 2 on a wrong command line.</returns>
+        /// <returns>0 when the scan finished, 2 on a wrong command line.</returns>
         public static int Main(string[] args)
         {
             if (args.Length != 1)

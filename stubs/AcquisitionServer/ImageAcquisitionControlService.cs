@@ -28,18 +28,6 @@ namespace AcquisitionServer
         private PauseState pauseState;
         private AcquisitionRun run;
 
-        /// <summary>
-        /// Gets the value of a pixel: a ramp across the image that moves on one step a frame.
-        /// </summary>
-        /// <param name="x">The column.</param>
-        /// <param name="y">The row.</param>
-        /// <param name="frame">The frame number.</param>
-        /// <returns>The pixel value.</returns>
-        private static byte Pixel(int x, int y, int frame)
-        {
-            return unchecked((byte)(x + y + frame));
-        }
-
         /// <inheritdoc />
         public AcquisitionCapabilities GetCapabilities()
         {
@@ -187,7 +175,8 @@ namespace AcquisitionServer
                 {
                     for (var x = 0; x < frameState.Width; x++)
                     {
-                        buffer[(row * frameState.Width) + x] = Pixel(x, top + row, frame);
+                        // A ramp across the image that moves on one step a frame.
+                        buffer[(row * frameState.Width) + x] = unchecked((byte)(x + top + row + frame));
                     }
                 }
 

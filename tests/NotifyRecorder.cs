@@ -2,13 +2,17 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
 {
     using System;
     using System.Collections.Concurrent;
+    using System.Linq;
     using System.ServiceModel;
 
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H.Acquisition;
+    using NORVOLOR.Mustang.Acquisition.CommonData.E2H.ED;
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H.Imaging;
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H.RegionOfInterest;
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H.Scan;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.ED;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.FSD;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Imaging;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Scan;
 
@@ -16,7 +20,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
     /// A caller's own notify object: records each callback as a line of text, in arrival order.
     /// </summary>
     [CallbackBehavior(UseSynchronizationContext = false, ConcurrencyMode = ConcurrencyMode.Multiple)]
-    public sealed class NotifyRecorder : IScanNotify, IImageAcquisitionNotify
+    public sealed class NotifyRecorder : IScanNotify, IFSDAcquisitionNotify, IEdAcquisitionNotify
     {
         private readonly BlockingCollection<string> events = new BlockingCollection<string>();
 
@@ -65,6 +69,24 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
 
         public void PauseStateChanged(PauseState oldPauseState, PauseState newPauseState) => events.Add("PauseStateChanged " + oldPauseState + " -> " + newPauseState);
 
+        public void StateChanged(EDServerState newState) => events.Add("StateChanged " + newState.Width + "x" + newState.Height + "x" + newState.FrameCount + " " + newState.DwellTicks);
+
+        /// <summary>
+        /// Decodes the data as a caller would, each record as "(X,Y) type" and its events or live/real ticks.
+        /// </summary>
+        public void DataAcquired(int packedId, byte[] data) => events.Add("DataAcquired " + packedId + ": " + string.Join("; ", EDDataDecoder.UnpackEDPixelData(data).Select(Describe)));
+
         public void ImageData(int input, int frame, int top, int left, byte[] buffer) => events.Add("ImageData " + input + " " + frame + " " + top + " " + left + " " + buffer.Length);
+
+        private static string Describe(PixelEvents record)
+        {
+            using (record)
+            {
+                var what = record.BufferType == BufferType.Unspecified
+                    ? string.Join(" ", (record.Buffer ?? new byte[0]).Skip(record.BufferDataOffset).Take(record.BufferDataLength))
+                    : record.LiveTicks + "/" + record.RealTicks;
+                return "(" + record.X + "," + record.Y + ") " + record.BufferType + " " + what;
+            }
+        }
     }
 }

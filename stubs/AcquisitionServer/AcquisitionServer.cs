@@ -8,6 +8,8 @@ namespace AcquisitionServer
     using System.ServiceModel;
 
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.ED;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.FSD;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Imaging;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Scan;
 
@@ -27,10 +29,20 @@ namespace AcquisitionServer
         public const string ImageAcquisitionControl = "ImageAcquisitionControl";
 
         /// <summary>
+        /// The name of the forescatter detector acquisition service under the base address.
+        /// </summary>
+        public const string FSDAcquisitionControl = "FSDAcquisitionControl";
+
+        /// <summary>
+        /// The name of the ED acquisition service under the base address.
+        /// </summary>
+        public const string EDAcquisitionControl = "EDAcquisitionControl";
+
+        /// <summary>
         /// The services in port order: the n-th listens on the base address's port + n, since
         /// Mono's net.tcp cannot share one port between two ServiceHosts.
         /// </summary>
-        private static readonly string[] Names = { ScanControl, ImageAcquisitionControl };
+        private static readonly string[] Names = { ScanControl, ImageAcquisitionControl, FSDAcquisitionControl, EDAcquisitionControl };
 
         private readonly List<ServiceHost> hosts = new List<ServiceHost>();
 
@@ -42,6 +54,8 @@ namespace AcquisitionServer
         {
             Open<ScanControlService, IScanControl>(Address(baseAddress, ScanControl));
             Open<ImageAcquisitionControlService, IImageAcquisitionControl>(Address(baseAddress, ImageAcquisitionControl));
+            Open<FSDAcquisitionControlService, IFSDAcquisitionControl>(Address(baseAddress, FSDAcquisitionControl));
+            Open<EDAcquisitionControlService, IEDAcquisitionControl>(Address(baseAddress, EDAcquisitionControl));
         }
 
         /// <summary>

@@ -24,9 +24,17 @@ namespace AcquisitionServer
 
         private readonly object sync = new object();
         private readonly IImageAcquisitionNotify callback = OperationContext.Current.GetCallbackChannel<IImageAcquisitionNotify>();
+        private readonly PauseReasons pauseReasons;
         private ImageServerState state = new ImageServerState { Width = 64, Height = 64, FrameCount = 1 };
-        private PauseState pauseState;
         private AcquisitionRun run;
+
+        /// <summary>
+        /// Initialises a new instance of the <see cref="ImageAcquisitionControlService" /> class for a new session.
+        /// </summary>
+        public ImageAcquisitionControlService()
+        {
+            pauseReasons = new PauseReasons(callback);
+        }
 
         /// <inheritdoc />
         public AcquisitionCapabilities GetCapabilities()
@@ -47,7 +55,7 @@ namespace AcquisitionServer
 
                 var frameState = state;
                 started = run = new AcquisitionRun(frameState.FrameCount, FrameMilliseconds, frame => SendFrame(frameState, frame), callback.Paused, callback.Resumed, Finished);
-                if (pauseState != PauseState.None)
+                if (pauseReasons.Any)
                 {
                     run.Pause();
                 }
@@ -74,27 +82,7 @@ namespace AcquisitionServer
         {
             lock (sync)
             {
-                var newPauseState = pauseState | ToPauseState(pauseReason.ToString());
-                if (newPauseState == pauseState)
-                {
-                    return false;
-                }
-
-                callback.PauseStateChanged(pauseState, newPauseState);
-                if (pauseState == PauseState.None)
-                {
-                    if (run == null)
-                    {
-                        callback.Paused();
-                    }
-                    else
-                    {
-                        run.Pause();
-                    }
-                }
-
-                pauseState = newPauseState;
-                return true;
+                return pauseReasons.Add(pauseReason, run);
             }
         }
 
@@ -103,27 +91,7 @@ namespace AcquisitionServer
         {
             lock (sync)
             {
-                var newPauseState = pauseState & ~ToPauseState(resumeReason.ToString());
-                if (newPauseState == pauseState)
-                {
-                    return false;
-                }
-
-                callback.PauseStateChanged(pauseState, newPauseState);
-                pauseState = newPauseState;
-                if (pauseState == PauseState.None)
-                {
-                    if (run == null)
-                    {
-                        callback.Resumed();
-                    }
-                    else
-                    {
-                        run.Resume();
-                    }
-                }
-
-                return true;
+                return pauseReasons.Remove(resumeReason, run);
             }
         }
 
@@ -156,12 +124,6 @@ namespace AcquisitionServer
         public void Dispose()
         {
             run?.Stop(StopMode.Immediate);
-        }
-
-        private static PauseState ToPauseState(string reason)
-        {
-            // Each pause and resume reason stands for the pause state of the same name.
-            return (PauseState)Enum.Parse(typeof(PauseState), reason);
         }
 
         private void SendFrame(ImageServerState frameState, int frame)

@@ -4,6 +4,7 @@ namespace AcquisitionServer
 {
     using System;
     using System.Diagnostics;
+    using System.IO;
     using System.ServiceModel;
     using System.Threading;
 
@@ -154,6 +155,10 @@ namespace AcquisitionServer
             catch (TimeoutException)
             {
                 // The client stopped reading.
+            }
+            catch (IOException)
+            {
+                // The client's side channel has closed.
             }
         }
 

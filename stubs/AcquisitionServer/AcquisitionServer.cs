@@ -8,6 +8,7 @@ namespace AcquisitionServer
     using System.ServiceModel;
 
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Camera;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Imaging;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Scan;
 
@@ -27,10 +28,15 @@ namespace AcquisitionServer
         public const string ImageAcquisitionControl = "ImageAcquisitionControl";
 
         /// <summary>
+        /// The name of the EBSD camera service under the base address.
+        /// </summary>
+        public const string EBSDCameraAcquisitionControl = "EBSDCameraAcquisitionControl";
+
+        /// <summary>
         /// The services in port order: the n-th listens on the base address's port + n, since
         /// Mono's net.tcp cannot share one port between two ServiceHosts.
         /// </summary>
-        private static readonly string[] Names = { ScanControl, ImageAcquisitionControl };
+        private static readonly string[] Names = { ScanControl, ImageAcquisitionControl, EBSDCameraAcquisitionControl };
 
         private readonly List<ServiceHost> hosts = new List<ServiceHost>();
 
@@ -42,6 +48,7 @@ namespace AcquisitionServer
         {
             Open<ScanControlService, IScanControl>(Address(baseAddress, ScanControl));
             Open<ImageAcquisitionControlService, IImageAcquisitionControl>(Address(baseAddress, ImageAcquisitionControl));
+            Open<EBSDCameraAcquisitionControlService, IEBSDCameraAcquisitionControl>(Address(baseAddress, EBSDCameraAcquisitionControl));
         }
 
         /// <summary>

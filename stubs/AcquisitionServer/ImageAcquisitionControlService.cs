@@ -24,8 +24,8 @@ namespace AcquisitionServer
 
         private readonly object sync = new object();
         private readonly IImageAcquisitionNotify callback = OperationContext.Current.GetCallbackChannel<IImageAcquisitionNotify>();
+        private readonly PauseStates pauses = new PauseStates();
         private ImageServerState state = new ImageServerState { Width = 64, Height = 64, FrameCount = 1 };
-        private PauseState pauseState;
         private AcquisitionRun run;
 
         /// <inheritdoc />
@@ -47,7 +47,7 @@ namespace AcquisitionServer
 
                 var frameState = state;
                 started = run = new AcquisitionRun(frameState.FrameCount, FrameMilliseconds, frame => SendFrame(frameState, frame), callback.Paused, callback.Resumed, Finished);
-                if (pauseState != PauseState.None)
+                if (pauses.State != PauseState.None)
                 {
                     run.Pause();
                 }
@@ -74,27 +74,7 @@ namespace AcquisitionServer
         {
             lock (sync)
             {
-                var newPauseState = pauseState | ToPauseState(pauseReason.ToString());
-                if (newPauseState == pauseState)
-                {
-                    return false;
-                }
-
-                callback.PauseStateChanged(pauseState, newPauseState);
-                if (pauseState == PauseState.None)
-                {
-                    if (run == null)
-                    {
-                        callback.Paused();
-                    }
-                    else
-                    {
-                        run.Pause();
-                    }
-                }
-
-                pauseState = newPauseState;
-                return true;
+                return pauses.TryPause(pauseReason.ToString(), callback, run);
             }
         }
 
@@ -103,27 +83,7 @@ namespace AcquisitionServer
         {
             lock (sync)
             {
-                var newPauseState = pauseState & ~ToPauseState(resumeReason.ToString());
-                if (newPauseState == pauseState)
-                {
-                    return false;
-                }
-
-                callback.PauseStateChanged(pauseState, newPauseState);
-                pauseState = newPauseState;
-                if (pauseState == PauseState.None)
-                {
-                    if (run == null)
-                    {
-                        callback.Resumed();
-                    }
-                    else
-                    {
-                        run.Resume();
-                    }
-                }
-
-                return true;
+                return pauses.TryResume(resumeReason.ToString(), callback, run);
             }
         }
 
@@ -156,12 +116,6 @@ namespace AcquisitionServer
         public void Dispose()
         {
             run?.Stop(StopMode.Immediate);
-        }
-
-        private static PauseState ToPauseState(string reason)
-        {
-            // Each pause and resume reason stands for the pause state of the same name.
-            return (PauseState)Enum.Parse(typeof(PauseState), reason);
         }
 
         private void SendFrame(ImageServerState frameState, int frame)

@@ -134,6 +134,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Camera
 
         public void Disconnect()
         {
+            receiveDataCts?.Cancel();
             this.client.Disconnect();
             StopReceivingData();
         }

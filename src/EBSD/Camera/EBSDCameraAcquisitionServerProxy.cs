@@ -177,7 +177,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Camera
             lock (lockObject)
             {
                 Log.Debug("EBSD Camera: Started Event received");
-                if (serverConnection.Status == ConnectionStatus.Connected)
+                if (connected)
                 {
                     var serializer = EBSDCameraAcquisitionSerializerServerFactory.SerializerInstance();
                     serializer.WriteNoPayloadEvent(EBSDCameraAcquisitionBufferType.Started, writer);

@@ -87,7 +87,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Camera.DataSerializer
         /// <param name="writer">The stream to write to</param>
         public void WriteImageData( EBSDCameraAcquisitionImageData imageData, BinaryWriter writer )
         {
-            SerializerDataHeader sd = new SerializerDataHeader( VERSION, (int) EBSDCameraAcquisitionBufferType.ImageDataAvailable, IMAGE_DATA_BUFFER_OFFSET + imageData.Image.FrameSize.TotalBytes );
+            SerializerDataHeader sd = new SerializerDataHeader( VERSION, (int) EBSDCameraAcquisitionBufferType.ImageData, IMAGE_DATA_BUFFER_OFFSET + imageData.Image.FrameSize.TotalBytes );
             WriteData( sd, writer );
 
             writer.Write( imageData.ScanFrame );
@@ -119,7 +119,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Camera.DataSerializer
         {
             SerializerDataHeader sd = new SerializerDataHeader(VERSION,
                                                                (int)EBSDCameraAcquisitionBufferType.PauseStateChanged,
-                                                               0);
+                                                               8);
 
             WriteData(sd, writer);
 
@@ -130,8 +130,8 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Camera.DataSerializer
         public void WriteFinishedEvent( AcquisitionResult acquisitionResult, BinaryWriter writer )
         {
             SerializerDataHeader sd = new SerializerDataHeader( VERSION,
-                                                               (int)EBSDCameraAcquisitionBufferType.AcquisitionFinished,
-                                                               0 );
+                                                               (int)EBSDCameraAcquisitionBufferType.Finished,
+                                                               4 );
 
             WriteData(sd, writer);
 

@@ -2,6 +2,7 @@ namespace NORVOLOR.Mustang.Acquisition.CommonData.E2H.Acquisition
 {
     using System.Runtime.Serialization;
 
+    using NORVOLOR.Mustang.Acquisition.CommonData.E2H.EBSD.Camera;
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H.ED;
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H.ED.XStream;
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H.FSD;
@@ -19,6 +20,7 @@ namespace NORVOLOR.Mustang.Acquisition.CommonData.E2H.Acquisition
     [KnownType(typeof(ImageServerCapabilities))]
     [KnownType(typeof(MicsImageServerCapabilities))]
     [KnownType(typeof(FSDServerCapabilities))]
+    [KnownType(typeof(EBSDCameraAcquisitionCapabilities))]
     public class AcquisitionCapabilities
     {
     }

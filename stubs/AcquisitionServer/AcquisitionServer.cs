@@ -8,6 +8,7 @@ namespace AcquisitionServer
     using System.ServiceModel;
 
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Camera;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.ED;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.FSD;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Imaging;
@@ -39,10 +40,15 @@ namespace AcquisitionServer
         public const string EDAcquisitionControl = "EDAcquisitionControl";
 
         /// <summary>
+        /// The name of the EBSD camera service under the base address.
+        /// </summary>
+        public const string EBSDCameraAcquisitionControl = "EBSDCameraAcquisitionControl";
+
+        /// <summary>
         /// The services in port order: the n-th listens on the base address's port + n, since
         /// Mono's net.tcp cannot share one port between two ServiceHosts.
         /// </summary>
-        private static readonly string[] Names = { ScanControl, ImageAcquisitionControl, FSDAcquisitionControl, EDAcquisitionControl };
+        private static readonly string[] Names = { ScanControl, ImageAcquisitionControl, FSDAcquisitionControl, EDAcquisitionControl, EBSDCameraAcquisitionControl };
 
         private readonly List<ServiceHost> hosts = new List<ServiceHost>();
 
@@ -56,6 +62,7 @@ namespace AcquisitionServer
             Open<ImageAcquisitionControlService, IImageAcquisitionControl>(Address(baseAddress, ImageAcquisitionControl));
             Open<FSDAcquisitionControlService, IFSDAcquisitionControl>(Address(baseAddress, FSDAcquisitionControl));
             Open<EDAcquisitionControlService, IEDAcquisitionControl>(Address(baseAddress, EDAcquisitionControl));
+            Open<EBSDCameraAcquisitionControlService, IEBSDCameraAcquisitionControl>(Address(baseAddress, EBSDCameraAcquisitionControl));
         }
 
         /// <summary>

@@ -30,18 +30,10 @@ namespace AcquisitionServer
 
         private readonly object sync = new object();
         private readonly IEdAcquisitionNotify callback = OperationContext.Current.GetCallbackChannel<IEdAcquisitionNotify>();
-        private readonly PauseReasons pauseReasons;
+        private readonly PauseStates pauses = new PauseStates();
         private EDServerState state = new EDServerState { Width = 16, Height = 16, FrameCount = 1, DwellTicks = 1000 };
         private AcquisitionRun run;
         private int acquisitions;
-
-        /// <summary>
-        /// Initialises a new instance of the <see cref="EDAcquisitionControlService" /> class for a new session.
-        /// </summary>
-        public EDAcquisitionControlService()
-        {
-            pauseReasons = new PauseReasons(callback);
-        }
 
         /// <inheritdoc />
         public AcquisitionCapabilities GetCapabilities()
@@ -84,7 +76,7 @@ namespace AcquisitionServer
         {
             lock (sync)
             {
-                return pauseReasons.Add(pauseReason, run);
+                return pauses.TryPause(pauseReason.ToString(), callback, run);
             }
         }
 
@@ -93,7 +85,7 @@ namespace AcquisitionServer
         {
             lock (sync)
             {
-                return pauseReasons.Remove(resumeReason, run);
+                return pauses.TryResume(resumeReason.ToString(), callback, run);
             }
         }
 
@@ -182,7 +174,7 @@ namespace AcquisitionServer
                     callback.Paused,
                     callback.Resumed,
                     Finished);
-                if (pauseReasons.Any)
+                if (pauses.State != PauseState.None)
                 {
                     run.Pause();
                 }

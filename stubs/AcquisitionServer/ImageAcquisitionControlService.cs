@@ -24,17 +24,9 @@ namespace AcquisitionServer
 
         private readonly object sync = new object();
         private readonly IImageAcquisitionNotify callback = OperationContext.Current.GetCallbackChannel<IImageAcquisitionNotify>();
-        private readonly PauseReasons pauseReasons;
+        private readonly PauseStates pauses = new PauseStates();
         private ImageServerState state = new ImageServerState { Width = 64, Height = 64, FrameCount = 1 };
         private AcquisitionRun run;
-
-        /// <summary>
-        /// Initialises a new instance of the <see cref="ImageAcquisitionControlService" /> class for a new session.
-        /// </summary>
-        public ImageAcquisitionControlService()
-        {
-            pauseReasons = new PauseReasons(callback);
-        }
 
         /// <inheritdoc />
         public AcquisitionCapabilities GetCapabilities()
@@ -55,7 +47,7 @@ namespace AcquisitionServer
 
                 var frameState = state;
                 started = run = new AcquisitionRun(frameState.FrameCount, FrameMilliseconds, frame => SendFrame(frameState, frame), callback.Paused, callback.Resumed, Finished);
-                if (pauseReasons.Any)
+                if (pauses.State != PauseState.None)
                 {
                     run.Pause();
                 }
@@ -82,7 +74,7 @@ namespace AcquisitionServer
         {
             lock (sync)
             {
-                return pauseReasons.Add(pauseReason, run);
+                return pauses.TryPause(pauseReason.ToString(), callback, run);
             }
         }
 
@@ -91,7 +83,7 @@ namespace AcquisitionServer
         {
             lock (sync)
             {
-                return pauseReasons.Remove(resumeReason, run);
+                return pauses.TryResume(resumeReason.ToString(), callback, run);
             }
         }
 

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using NORVOLOR.Mustang.Acquisition.CommonData.E2H.Diagnostics;
-using NORVOLOR.OC.Diagnostics;
 
 #endregion
 

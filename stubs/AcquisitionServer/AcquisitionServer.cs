@@ -8,6 +8,10 @@ namespace AcquisitionServer
     using System.ServiceModel;
 
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.DetectorControl;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Diagnostics;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Diagnostics.XAct;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Diagnostics.XMax;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Imaging;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Scan;
 
@@ -27,10 +31,30 @@ namespace AcquisitionServer
         public const string ImageAcquisitionControl = "ImageAcquisitionControl";
 
         /// <summary>
+        /// The name of the detector control service under the base address.
+        /// </summary>
+        public const string DetectorControl = "DetectorControl";
+
+        /// <summary>
+        /// The name of the generic diagnostic service under the base address.
+        /// </summary>
+        public const string DiagnosticControl = "DiagnosticControl";
+
+        /// <summary>
+        /// The name of the XAct diagnostic service under the base address.
+        /// </summary>
+        public const string XActDiagnosticControl = "XActDiagnosticControl";
+
+        /// <summary>
+        /// The name of the XMax diagnostic service under the base address.
+        /// </summary>
+        public const string XMaxDiagnosticControl = "XMaxDiagnosticControl";
+
+        /// <summary>
         /// The services in port order: the n-th listens on the base address's port + n, since
         /// Mono's net.tcp cannot share one port between two ServiceHosts.
         /// </summary>
-        private static readonly string[] Names = { ScanControl, ImageAcquisitionControl };
+        private static readonly string[] Names = { ScanControl, ImageAcquisitionControl, DetectorControl, DiagnosticControl, XActDiagnosticControl, XMaxDiagnosticControl };
 
         private readonly List<ServiceHost> hosts = new List<ServiceHost>();
 
@@ -42,6 +66,10 @@ namespace AcquisitionServer
         {
             Open<ScanControlService, IScanControl>(Address(baseAddress, ScanControl));
             Open<ImageAcquisitionControlService, IImageAcquisitionControl>(Address(baseAddress, ImageAcquisitionControl));
+            Open<DetectorControlService, IDetectorControlControl>(Address(baseAddress, DetectorControl));
+            Open<DiagnosticControlService, IDiagnosticControl>(Address(baseAddress, DiagnosticControl));
+            Open<XActDiagnosticService, IXActDiagnosticControl>(Address(baseAddress, XActDiagnosticControl));
+            Open<XMaxDiagnosticService, IXMaxDiagnosticControl>(Address(baseAddress, XMaxDiagnosticControl));
         }
 
         /// <summary>
@@ -77,7 +105,7 @@ namespace AcquisitionServer
         private void Open<TService, TContract>(Uri address)
         {
             var host = new ServiceHost(typeof(TService));
-            host.AddServiceEndpoint(typeof(TContract), BindingHelper.GetBindingForAddress(address), address);
+            OperationKnownTypes.Apply(host.AddServiceEndpoint(typeof(TContract), BindingHelper.GetBindingForAddress(address), address).Contract);
             host.Open();
             hosts.Add(host);
         }

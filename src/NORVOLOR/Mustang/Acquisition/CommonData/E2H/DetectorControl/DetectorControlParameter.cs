@@ -1,0 +1,18 @@
+namespace NORVOLOR.Mustang.Acquisition.CommonData.E2H.DetectorControl
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// A detector control value of a plain type.
+    /// </summary>
+    /// <typeparam name="T">The type of the value.</typeparam>
+    [DataContract(Namespace = "http://vendor.example/acquisition")]
+    public class DetectorControlParameter<T>
+    {
+        /// <summary>
+        /// Gets or sets the value.
+        /// </summary>
+        [DataMember]
+        public T Value { get; set; }
+    }
+}

@@ -8,8 +8,12 @@ namespace AcquisitionServer
     using System.ServiceModel;
 
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.DriftCorrection;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Imaging;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.OEMSynchronization;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Scan;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.WD;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds;
 
     /// <summary>
     /// Hosts the stand-in services.
@@ -27,10 +31,30 @@ namespace AcquisitionServer
         public const string ImageAcquisitionControl = "ImageAcquisitionControl";
 
         /// <summary>
+        /// The name of the WD spectrometer service under the base address.
+        /// </summary>
+        public const string WDAcquisitionControl = "WDAcquisitionControl";
+
+        /// <summary>
+        /// The name of the WDS spectrometer service (the E2H contract) under the base address.
+        /// </summary>
+        public const string WdsAcquisitionControl = "WdsAcquisitionControl";
+
+        /// <summary>
+        /// The name of the OEM synchronisation service under the base address.
+        /// </summary>
+        public const string OEMSynchronizationControl = "OEMSynchronizationControl";
+
+        /// <summary>
+        /// The name of the drift correction service under the base address.
+        /// </summary>
+        public const string DriftCorrectionControl = "DriftCorrectionControl";
+
+        /// <summary>
         /// The services in port order: the n-th listens on the base address's port + n, since
         /// Mono's net.tcp cannot share one port between two ServiceHosts.
         /// </summary>
-        private static readonly string[] Names = { ScanControl, ImageAcquisitionControl };
+        private static readonly string[] Names = { ScanControl, ImageAcquisitionControl, WDAcquisitionControl, WdsAcquisitionControl, OEMSynchronizationControl, DriftCorrectionControl };
 
         private readonly List<ServiceHost> hosts = new List<ServiceHost>();
 
@@ -42,6 +66,10 @@ namespace AcquisitionServer
         {
             Open<ScanControlService, IScanControl>(Address(baseAddress, ScanControl));
             Open<ImageAcquisitionControlService, IImageAcquisitionControl>(Address(baseAddress, ImageAcquisitionControl));
+            Open<WDAcquisitionControlService, IWDAcquisitionControl>(Address(baseAddress, WDAcquisitionControl));
+            Open<WdsAcquisitionControlService, IWdsAcquisitionControl>(Address(baseAddress, WdsAcquisitionControl));
+            Open<OEMSynchronizationControlService, IOEMSynchronizationControl>(Address(baseAddress, OEMSynchronizationControl));
+            Open<DriftCorrectionControlService, IDriftCorrectionControl>(Address(baseAddress, DriftCorrectionControl));
         }
 
         /// <summary>

@@ -7,6 +7,8 @@ namespace NORVOLOR.Mustang.Acquisition.CommonData.E2H.Acquisition
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H.FSD;
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H.Imaging;
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H.Imaging.Mics;
+    using NORVOLOR.Mustang.Acquisition.CommonData.E2H.WD;
+    using NORVOLOR.Mustang.Acquisition.CommonData.E2H.Wds;
 
     /// <summary>
     /// What an acquisition server can do; each kind of server answers with its own subtype.
@@ -19,6 +21,8 @@ namespace NORVOLOR.Mustang.Acquisition.CommonData.E2H.Acquisition
     [KnownType(typeof(ImageServerCapabilities))]
     [KnownType(typeof(MicsImageServerCapabilities))]
     [KnownType(typeof(FSDServerCapabilities))]
+    [KnownType(typeof(WDAcquisitionCapabilities))]
+    [KnownType(typeof(WdsAcquisitionCapabilities))]
     public class AcquisitionCapabilities
     {
     }

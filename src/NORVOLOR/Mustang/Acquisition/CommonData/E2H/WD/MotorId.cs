@@ -1,0 +1,35 @@
+namespace NORVOLOR.Mustang.Acquisition.CommonData.E2H.WD
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// The motors of a WD spectrometer.
+    /// </summary>
+    [DataContract(Namespace = "http://vendor.example/acquisition")]
+    public enum MotorId
+    {
+        /// <summary>
+        /// The scan motor, which moves the crystal and counter along the spectrometer.
+        /// </summary>
+        [EnumMember]
+        Scan,
+
+        /// <summary>
+        /// The crystal changer.
+        /// </summary>
+        [EnumMember]
+        Crystal,
+
+        /// <summary>
+        /// The motor that positions the slit.
+        /// </summary>
+        [EnumMember]
+        SlitPosition,
+
+        /// <summary>
+        /// The motor that sets the slit width.
+        /// </summary>
+        [EnumMember]
+        SlitWidth
+    }
+}

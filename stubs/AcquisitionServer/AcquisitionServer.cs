@@ -8,15 +8,19 @@ namespace AcquisitionServer
     using System.ServiceModel;
 
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H;
-    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Camera;
-    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.ED;
-    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.FSD;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.DetectorControl;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Diagnostics;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Diagnostics.XAct;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Diagnostics.XMax;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.DriftCorrection;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Camera;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.ED;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.FSD;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Imaging;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.OEMSynchronization;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Scan;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.WD;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds;
 
     /// <summary>
     /// Hosts the stand-in services.
@@ -69,10 +73,30 @@ namespace AcquisitionServer
         public const string XMaxDiagnosticControl = "XMaxDiagnosticControl";
 
         /// <summary>
+        /// The name of the WD spectrometer service under the base address.
+        /// </summary>
+        public const string WDAcquisitionControl = "WDAcquisitionControl";
+
+        /// <summary>
+        /// The name of the WDS spectrometer service (the E2H contract) under the base address.
+        /// </summary>
+        public const string WdsAcquisitionControl = "WdsAcquisitionControl";
+
+        /// <summary>
+        /// The name of the OEM synchronisation service under the base address.
+        /// </summary>
+        public const string OEMSynchronizationControl = "OEMSynchronizationControl";
+
+        /// <summary>
+        /// The name of the drift correction service under the base address.
+        /// </summary>
+        public const string DriftCorrectionControl = "DriftCorrectionControl";
+
+        /// <summary>
         /// The services in port order: the n-th listens on the base address's port + n, since
         /// Mono's net.tcp cannot share one port between two ServiceHosts.
         /// </summary>
-        private static readonly string[] Names = { ScanControl, ImageAcquisitionControl, FSDAcquisitionControl, EDAcquisitionControl, EBSDCameraAcquisitionControl, DetectorControl, DiagnosticControl, XActDiagnosticControl, XMaxDiagnosticControl };
+        private static readonly string[] Names = { ScanControl, ImageAcquisitionControl, FSDAcquisitionControl, EDAcquisitionControl, EBSDCameraAcquisitionControl, DetectorControl, DiagnosticControl, XActDiagnosticControl, XMaxDiagnosticControl, WDAcquisitionControl, WdsAcquisitionControl, OEMSynchronizationControl, DriftCorrectionControl };
 
         private readonly List<ServiceHost> hosts = new List<ServiceHost>();
 
@@ -91,6 +115,10 @@ namespace AcquisitionServer
             Open<DiagnosticControlService, IDiagnosticControl>(Address(baseAddress, DiagnosticControl));
             Open<XActDiagnosticService, IXActDiagnosticControl>(Address(baseAddress, XActDiagnosticControl));
             Open<XMaxDiagnosticService, IXMaxDiagnosticControl>(Address(baseAddress, XMaxDiagnosticControl));
+            Open<WDAcquisitionControlService, IWDAcquisitionControl>(Address(baseAddress, WDAcquisitionControl));
+            Open<WdsAcquisitionControlService, IWdsAcquisitionControl>(Address(baseAddress, WdsAcquisitionControl));
+            Open<OEMSynchronizationControlService, IOEMSynchronizationControl>(Address(baseAddress, OEMSynchronizationControl));
+            Open<DriftCorrectionControlService, IDriftCorrectionControl>(Address(baseAddress, DriftCorrectionControl));
         }
 
         /// <summary>

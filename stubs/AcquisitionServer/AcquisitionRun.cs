@@ -95,6 +95,27 @@ namespace AcquisitionServer
         }
 
         /// <summary>
+        /// Stops the run a service holds, or throws when it holds none. The service's lock is
+        /// held only to read the run: the run's last callback takes it while Stop waits.
+        /// </summary>
+        /// <typeparam name="TFault">The fault the contract's Stop declares for no run in progress.</typeparam>
+        /// <param name="sync">The service's lock.</param>
+        /// <param name="run">The service's run, null when none is in progress.</param>
+        /// <param name="mode">Immediate abandons the frame in progress; Finish completes it first.</param>
+        /// <param name="noRun">The fault's reason when no run is in progress.</param>
+        public static void Stop<TFault>(object sync, ref AcquisitionRun run, StopMode mode, string noRun)
+            where TFault : new()
+        {
+            AcquisitionRun running;
+            lock (sync)
+            {
+                running = run ?? throw Faults.Of<TFault>(noRun);
+            }
+
+            running.Stop(mode);
+        }
+
+        /// <summary>
         /// Stops the run and waits until it has finished.
         /// </summary>
         /// <param name="mode">Immediate abandons the frame in progress; Finish completes it first.</param>

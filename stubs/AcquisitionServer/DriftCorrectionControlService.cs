@@ -126,13 +126,7 @@ namespace AcquisitionServer
         /// <inheritdoc />
         public void Stop(StopMode stopMode)
         {
-            AcquisitionRun running;
-            lock (Sync)
-            {
-                running = run ?? throw Faults.Of<ScanNotInProgressFault>("Drift correction is not running.");
-            }
-
-            running.Stop(stopMode);
+            AcquisitionRun.Stop<ScanNotInProgressFault>(Sync, ref run, stopMode, "Drift correction is not running.");
         }
 
         /// <inheritdoc />

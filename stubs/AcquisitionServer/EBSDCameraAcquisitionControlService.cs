@@ -179,13 +179,7 @@ namespace AcquisitionServer
         /// <inheritdoc />
         public void Stop(StopMode stopMode)
         {
-            AcquisitionRun running;
-            lock (sync)
-            {
-                running = run ?? throw Faults.Of<AcquisitionNotInProgressFault>("No acquisition is in progress.");
-            }
-
-            running.Stop(stopMode);
+            AcquisitionRun.Stop<AcquisitionNotInProgressFault>(sync, ref run, stopMode, "No acquisition is in progress.");
         }
 
         /// <inheritdoc />

@@ -50,7 +50,7 @@ namespace AcquisitionServer
         /// <inheritdoc />
         public void Stop(StopMode stopMode)
         {
-            Running().Stop(stopMode);
+            AcquisitionRun.Stop<AcquisitionNotInProgressFault>(sync, ref run, stopMode, "No acquisition is in progress.");
         }
 
         /// <inheritdoc />
@@ -58,7 +58,7 @@ namespace AcquisitionServer
         {
             // Stops like Stop; then sets up and starts with the state in force, and stops again
             // once the first beam pop is stored.
-            Running().Stop(StopMode.Immediate);
+            Stop(StopMode.Immediate);
             Begin(true);
         }
 
@@ -132,14 +132,6 @@ namespace AcquisitionServer
             writer.Write((byte)bufferType);
             writer.Write(payload.Length);
             writer.Write(payload);
-        }
-
-        private AcquisitionRun Running()
-        {
-            lock (sync)
-            {
-                return run ?? throw Faults.Of<AcquisitionNotInProgressFault>("No acquisition is in progress.");
-            }
         }
 
         /// <summary>

@@ -77,13 +77,7 @@ namespace AcquisitionServer
         /// <inheritdoc />
         public void Stop(StopMode stopMode)
         {
-            AcquisitionRun running;
-            lock (sync)
-            {
-                running = run ?? throw Faults.Of<ScanNotInProgressFault>("No scan is in progress.");
-            }
-
-            running.Stop(stopMode);
+            AcquisitionRun.Stop<ScanNotInProgressFault>(sync, ref run, stopMode, "No scan is in progress.");
         }
 
         /// <inheritdoc />

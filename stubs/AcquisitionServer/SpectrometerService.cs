@@ -235,13 +235,7 @@ namespace AcquisitionServer
         /// <param name="stopMode">Immediate ends it now; Finish after the frame or scan in progress.</param>
         public void Stop(StopMode stopMode)
         {
-            AcquisitionRun running;
-            lock (sync)
-            {
-                running = run ?? throw Faults.Of<AcquisitionNotInProgressFault>("No acquisition is in progress.");
-            }
-
-            running.Stop(stopMode);
+            AcquisitionRun.Stop<AcquisitionNotInProgressFault>(sync, ref run, stopMode, "No acquisition is in progress.");
         }
 
         /// <inheritdoc />

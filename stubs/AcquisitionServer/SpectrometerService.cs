@@ -1,7 +1,7 @@
 // Stand-in for the acquisition server's WD spectrometer (a device server not in this repository):
 // one implementation for the WD and the WDS contracts, which are twins, the same operations and
-// callbacks under other type names. It calls the callbacks by name, giving each enum argument by
-// member name, and reads the state by property name, so it serves both.
+// callbacks under other type names. It calls their own callbacks by name, giving each enum
+// argument by member name, and reads the state by property name, so it serves both.
 namespace AcquisitionServer
 {
     using System;
@@ -37,10 +37,8 @@ namespace AcquisitionServer
         private const int FrameMilliseconds = 100;
         private const int MotorMilliseconds = 100;
 
-        private static readonly Dictionary<string, MethodInfo> Callbacks = new[] { typeof(TNotify) }
-            .Concat(typeof(TNotify).GetInterfaces())
-            .SelectMany(type => type.GetMethods())
-            .ToDictionary(method => method.Name);
+        // The callbacks the contract declares itself; Started and Finished are called through IAcquisitionNotify.
+        private static readonly Dictionary<string, MethodInfo> Callbacks = typeof(TNotify).GetMethods().ToDictionary(method => method.Name);
 
         private static readonly Array Motors = Enum.GetValues(Callbacks["MotorMoveFinished"].GetParameters()[0].ParameterType);
 
@@ -225,7 +223,7 @@ namespace AcquisitionServer
                 started = run = new AcquisitionRun((int)Read(state, "FrameCount"), FrameMilliseconds, acquisition.Send, null, null, Finished);
             }
 
-            Notify("Started");
+            callback.Started();
             started.Begin();
         }
 

@@ -1,7 +1,5 @@
 namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
 {
-    using System;
-    using System.Collections.Concurrent;
     using System.ServiceModel;
 
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H.DetectorControl;
@@ -13,39 +11,32 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
     /// A caller's own notify object for the detector contracts: records each callback by name, in arrival order.
     /// </summary>
     [CallbackBehavior(UseSynchronizationContext = false, ConcurrencyMode = ConcurrencyMode.Multiple)]
-    public sealed class DetectorNotifyRecorder : IDetectorControlNotify, IXActDiagnosticNotify, IXMaxDiagnosticNotify
+    public sealed class DetectorNotifyRecorder : CallbackRecorder, IDetectorControlNotify, IXActDiagnosticNotify, IXMaxDiagnosticNotify
     {
-        private readonly BlockingCollection<string> events = new BlockingCollection<string>();
+        public void Disconnected() => Add("Disconnected");
 
-        /// <summary>
-        /// Takes the next callback, waiting up to ten seconds for it.
-        /// </summary>
-        public string Next() => events.TryTake(out var next, TimeSpan.FromSeconds(10)) ? next : "(none)";
+        public void ObjectChanged(DetectorControlObject detectorControlObject) => Add("ObjectChanged " + detectorControlObject.Id + " " + detectorControlObject.Value);
 
-        public void Disconnected() => events.Add("Disconnected");
+        public void OperatingStateChanged() => Add("OperatingStateChanged");
 
-        public void ObjectChanged(DetectorControlObject detectorControlObject) => events.Add("ObjectChanged " + detectorControlObject.Id + " " + detectorControlObject.Value);
+        public void OperatingStateChange() => Add("OperatingStateChange");
 
-        public void OperatingStateChanged() => events.Add("OperatingStateChanged");
+        public void Reset() => Add("Reset");
 
-        public void OperatingStateChange() => events.Add("OperatingStateChange");
+        public void Shutdown() => Add("Shutdown");
 
-        public void Reset() => events.Add("Reset");
+        public void VacuumStateChanged() => Add("VacuumStateChanged");
 
-        public void Shutdown() => events.Add("Shutdown");
+        public void DetectorOverloadNotificationIgnored() => Add("DetectorOverloadNotificationIgnored");
 
-        public void VacuumStateChanged() => events.Add("VacuumStateChanged");
+        public void SlideActivityChanged() => Add("SlideActivityChanged");
 
-        public void DetectorOverloadNotificationIgnored() => events.Add("DetectorOverloadNotificationIgnored");
+        public void SlideMovedInWhenNotCold() => Add("SlideMovedInWhenNotCold");
 
-        public void SlideActivityChanged() => events.Add("SlideActivityChanged");
+        public void SlidePositionStateChanged() => Add("SlidePositionStateChanged");
 
-        public void SlideMovedInWhenNotCold() => events.Add("SlideMovedInWhenNotCold");
+        public void VacuumFailedWhenNotWarm() => Add("VacuumFailedWhenNotWarm");
 
-        public void SlidePositionStateChanged() => events.Add("SlidePositionStateChanged");
-
-        public void VacuumFailedWhenNotWarm() => events.Add("VacuumFailedWhenNotWarm");
-
-        public void VacuumFailedWhileOperating() => events.Add("VacuumFailedWhileOperating");
+        public void VacuumFailedWhileOperating() => Add("VacuumFailedWhileOperating");
     }
 }

@@ -1,7 +1,5 @@
 namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
 {
-    using System;
-    using System.Collections.Concurrent;
     using System.Linq;
     using System.ServiceModel;
 
@@ -20,63 +18,46 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
     /// A caller's own notify object: records each callback as a line of text, in arrival order.
     /// </summary>
     [CallbackBehavior(UseSynchronizationContext = false, ConcurrencyMode = ConcurrencyMode.Multiple)]
-    public sealed class NotifyRecorder : IScanNotify, IFSDAcquisitionNotify, IEdAcquisitionNotify
+    public sealed class NotifyRecorder : CallbackRecorder, IScanNotify, IFSDAcquisitionNotify, IEdAcquisitionNotify
     {
-        private readonly BlockingCollection<string> events = new BlockingCollection<string>();
+        public void Disconnected() => Add("Disconnected");
 
-        /// <summary>
-        /// Takes the next callback, waiting up to ten seconds for it, passing over those that start with <paramref name="skip"/>.
-        /// </summary>
-        public string Next(string skip = null)
-        {
-            string next;
-            do
-            {
-                next = events.TryTake(out var taken, TimeSpan.FromSeconds(10)) ? taken : "(none)";
-            }
-            while (skip != null && next.StartsWith(skip));
+        public void ScanControlChanged(bool haveControl) => Add("ScanControlChanged " + haveControl);
 
-            return next;
-        }
+        public void BeamPositioned(Point position) => Add("BeamPositioned " + position.X + " " + position.Y);
 
-        public void Disconnected() => events.Add("Disconnected");
+        public void Started() => Add("Started");
 
-        public void ScanControlChanged(bool haveControl) => events.Add("ScanControlChanged " + haveControl);
+        public void FrameComplete(int framesScanned) => Add("FrameComplete " + framesScanned);
 
-        public void BeamPositioned(Point position) => events.Add("BeamPositioned " + position.X + " " + position.Y);
+        public void Finished(ScanResult scanResult) => Add("Finished " + scanResult);
 
-        public void Started() => events.Add("Started");
+        public void Finished(AcquisitionResult acquisitionResult) => Add("Finished " + acquisitionResult);
 
-        public void FrameComplete(int framesScanned) => events.Add("FrameComplete " + framesScanned);
+        public void Pausing() => Add("Pausing");
 
-        public void Finished(ScanResult scanResult) => events.Add("Finished " + scanResult);
+        public void Paused() => Add("Paused");
 
-        public void Finished(AcquisitionResult acquisitionResult) => events.Add("Finished " + acquisitionResult);
+        public void PausedAtEndOfFrame(int frameNumber) => Add("PausedAtEndOfFrame " + frameNumber);
 
-        public void Pausing() => events.Add("Pausing");
+        public void Resumed() => Add("Resumed");
 
-        public void Paused() => events.Add("Paused");
+        public void Resuming() => Add("Resuming");
 
-        public void PausedAtEndOfFrame(int frameNumber) => events.Add("PausedAtEndOfFrame " + frameNumber);
+        public void StateChanged(ScanServerState newState) => Add("StateChanged " + newState.FrameCount);
 
-        public void Resumed() => events.Add("Resumed");
+        public void StateChanged(ImageServerState newState) => Add("StateChanged " + newState.Width + "x" + newState.Height + "x" + newState.FrameCount);
 
-        public void Resuming() => events.Add("Resuming");
+        public void PauseStateChanged(PauseState oldPauseState, PauseState newPauseState) => Add("PauseStateChanged " + oldPauseState + " -> " + newPauseState);
 
-        public void StateChanged(ScanServerState newState) => events.Add("StateChanged " + newState.FrameCount);
-
-        public void StateChanged(ImageServerState newState) => events.Add("StateChanged " + newState.Width + "x" + newState.Height + "x" + newState.FrameCount);
-
-        public void PauseStateChanged(PauseState oldPauseState, PauseState newPauseState) => events.Add("PauseStateChanged " + oldPauseState + " -> " + newPauseState);
-
-        public void StateChanged(EDServerState newState) => events.Add("StateChanged " + newState.Width + "x" + newState.Height + "x" + newState.FrameCount + " " + newState.DwellTicks);
+        public void StateChanged(EDServerState newState) => Add("StateChanged " + newState.Width + "x" + newState.Height + "x" + newState.FrameCount + " " + newState.DwellTicks);
 
         /// <summary>
         /// Decodes the data as a caller would, each record as "(X,Y) type" and its events or live/real ticks.
         /// </summary>
-        public void DataAcquired(int packedId, byte[] data) => events.Add("DataAcquired " + packedId + ": " + string.Join("; ", EDDataDecoder.UnpackEDPixelData(data).Select(Describe)));
+        public void DataAcquired(int packedId, byte[] data) => Add("DataAcquired " + packedId + ": " + string.Join("; ", EDDataDecoder.UnpackEDPixelData(data).Select(Describe)));
 
-        public void ImageData(int input, int frame, int top, int left, byte[] buffer) => events.Add("ImageData " + input + " " + frame + " " + top + " " + left + " " + buffer.Length);
+        public void ImageData(int input, int frame, int top, int left, byte[] buffer) => Add("ImageData " + input + " " + frame + " " + top + " " + left + " " + buffer.Length);
 
         private static string Describe(PixelEvents record)
         {

@@ -1,9 +1,7 @@
 namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
 {
     using System;
-    using System.Collections.Concurrent;
     using System.Globalization;
-    using System.Linq;
     using System.ServiceModel;
 
     using NORVOLOR.Mustang.Acquisition.CommonData.DetectorControl.Vacuum;
@@ -28,25 +26,8 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
     /// drift correction: records each callback as a line of text, in arrival order.
     /// </summary>
     [CallbackBehavior(UseSynchronizationContext = false, ConcurrencyMode = ConcurrencyMode.Multiple)]
-    public sealed class SpectrometerNotifyRecorder : IWDAcquisitionNotify, IWdsAcquisitionNotify, IOEMSynchronizationNotify, IDriftCorrectionNotify
+    public sealed class SpectrometerNotifyRecorder : CallbackRecorder, IWDAcquisitionNotify, IWdsAcquisitionNotify, IOEMSynchronizationNotify, IDriftCorrectionNotify
     {
-        private readonly BlockingCollection<string> events = new BlockingCollection<string>();
-
-        /// <summary>
-        /// Takes the next callback, waiting up to ten seconds for it, passing over those that start with one of <paramref name="skip"/>.
-        /// </summary>
-        public string Next(params string[] skip)
-        {
-            string next;
-            do
-            {
-                next = events.TryTake(out var taken, TimeSpan.FromSeconds(10)) ? taken : "(none)";
-            }
-            while (skip.Any(next.StartsWith));
-
-            return next;
-        }
-
         public void Disconnected() => Add("Disconnected");
 
         public void Started() => Add("Started");
@@ -103,7 +84,5 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
         public void StateChanged(ImageServerState newState) => Add("StateChanged");
 
         public void ImageData(int input, int frame, int top, int left, byte[] buffer) => Add("ImageData");
-
-        private void Add(string line) => events.Add(line);
     }
 }

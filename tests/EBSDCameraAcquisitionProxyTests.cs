@@ -7,10 +7,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
     using System.Threading.Tasks;
 
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H.Acquisition;
-    using NORVOLOR.Mustang.Acquisition.CommonData.E2H.Imaging;
-    using NORVOLOR.Mustang.Acquisition.CommonData.E2H.RegionOfInterest;
     using NORVOLOR.Mustang.Acquisition.CommonData.Management.Communication;
-    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Camera;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Camera.DataSerializer;
 
@@ -18,30 +15,22 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
 
     /// <summary>
     /// The server proxy a server makes from its side-channel connection, and the client proxy that
-    /// reads it, over a real TCP connection.
+    /// reads it, over a real TCP connection: the rules the camera client's test does not reach
+    /// (its events travel the same pair).
     /// </summary>
     public class EBSDCameraAcquisitionProxyTests
     {
         [Fact]
-        public async Task ConnectionPairPingsCarriesBytesAndDisconnectEndsAPendingRead()
+        public async Task ConnectionPairPingsAndDisconnectEndsAPendingRead()
         {
             var server = ServerConnection();
-            var connected = new ManualResetEventSlim();
-            server.Connected += (sender, e) => connected.Set();
             server.Start();
             using (var client = ConnectionFactory.ConnectionObject<IClientConnection>(ConnectionFactory.ConnectionInfoObject(server.ConnectionInfo.Uri, InstanceBehaviour.CreateNew, "client")))
             {
                 client.Connect();
                 Assert.True(client.Ping());
-                Assert.True(connected.Wait(5000));
-                Assert.Equal(ConnectionStatus.Connected, server.Status);
 
-                server.CommunicationStream.Write(new byte[] { 7, 8, 9 }, 0, 3);
-                var buffer = new byte[8];
-                Assert.Equal(3, client.CommunicationStream.Read(buffer, 0, 8));
-                Assert.Equal(new byte[] { 7, 8, 9 }, new[] { buffer[0], buffer[1], buffer[2] });
-
-                var pending = Task.Run(() => client.CommunicationStream.Read(buffer, 0, 8));
+                var pending = Task.Run(() => client.CommunicationStream.Read(new byte[8], 0, 8));
                 Thread.Sleep(100);
                 client.Disconnect();
                 Assert.Same(pending, await Task.WhenAny(pending, Task.Delay(5000)));
@@ -51,7 +40,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
         }
 
         [Fact]
-        public void ServerProxyEventsReachTheNotifyAndADeliberateDisconnectIsNoFault()
+        public void EventsBeforeAClientAreDroppedAndADeliberateDisconnectIsNoFault()
         {
             var connection = ServerConnection();
             var server = EBSDCameraAcquisitionConnectionFactory.ClientCallbackObject(connection);
@@ -62,23 +51,8 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
             client.ConnectionFaulted += (sender, e) => Interlocked.Increment(ref faults);
             client.Connect(new SideChannelControl(connection.ConnectionInfo.Uri).Control);
 
-            var image = new CameraImage { Format = ImageFormat.Gray8, FrameSize = new FrameSize(new Size(3, 2), 4) };
-            image.AllocateBuffer(8);
-            image.RawImageBuffer[7] = 42;
             server.Started();
-            server.ImageData(2, 1, new Point(0.5, -1), image);
-            server.PauseStateChanged(PauseState.None, PauseState.DriftCorrection);
-            server.Paused();
-            server.Resumed();
-            server.Finished(AcquisitionResult.Completed);
-
             Assert.Equal("Started", notify.Next());
-            Assert.Equal("ImageData 2 1 (0.5, -1) Gray8 3x2 stride 4", notify.Next());
-            Assert.Equal(42, notify.Images.Take()[7]);
-            Assert.Equal("PauseStateChanged None -> DriftCorrection", notify.Next());
-            Assert.Equal("Paused", notify.Next());
-            Assert.Equal("Resumed", notify.Next());
-            Assert.Equal("Finished Completed", notify.Next());
 
             client.Disconnect();
             Assert.Equal(0, faults);

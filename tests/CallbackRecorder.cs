@@ -2,6 +2,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
 {
     using System;
     using System.Collections.Concurrent;
+    using System.Diagnostics;
     using System.Linq;
 
     /// <summary>
@@ -12,14 +13,17 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
         private readonly BlockingCollection<string> events = new BlockingCollection<string>();
 
         /// <summary>
-        /// Takes the next callback, waiting up to ten seconds for it, passing over those that start with one of <paramref name="skip"/>.
+        /// Takes the next callback, passing over those that start with one of <paramref name="skip"/>, waiting
+        /// up to ten seconds in all: a stream that goes on past them does not hold the test up for ever.
         /// </summary>
         public string Next(params string[] skip)
         {
+            var waited = Stopwatch.StartNew();
             string next;
             do
             {
-                next = events.TryTake(out var taken, TimeSpan.FromSeconds(10)) ? taken : "(none)";
+                var left = TimeSpan.FromSeconds(10) - waited.Elapsed;
+                next = left > TimeSpan.Zero && events.TryTake(out var taken, left) ? taken : "(none)";
             }
             while (skip.Any(next.StartsWith));
 

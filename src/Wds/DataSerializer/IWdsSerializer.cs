@@ -48,15 +48,15 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.DataSerializer
         /// </summary>
         WdsBufferItem EncodeMappingUpdate(int frame, int pixelStartIndex, int[] data);
 
-        (int frame, int pixelStartIndex, int[] data) DecodeMappingUpdate(WdsBufferItem bufferItem);
+        (int Frame, int PixelStartIndex, int[] Data) DecodeMappingUpdate(WdsBufferItem bufferItem);
 
         WdsBufferItem EncodeMCAUpdate(int totalCounts, byte[] data);
 
-        (int totalCounts, byte[] data) DecodeMCAUpdate(WdsBufferItem bufferItem);
+        (int TotalCounts, byte[] Data) DecodeMCAUpdate(WdsBufferItem bufferItem);
 
         WdsBufferItem EncodeMotorMoveFinished(MotorId motorId, MotorMoveStatus motorMoveStatus);
 
-        (MotorId motorId, MotorMoveStatus motorMoveStatus) DecodeMotorMoveFinished(WdsBufferItem bufferItem);
+        (MotorId MotorId, MotorMoveStatus MotorMoveStatus) DecodeMotorMoveFinished(WdsBufferItem bufferItem);
 
         WdsBufferItem EncodePropertyBagEvent(string evt);
 
@@ -75,15 +75,15 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.DataSerializer
         /// </summary>
         WdsBufferItem EncodeScanUpdate(short dataStartPosition, byte[] data);
 
-        (short dataStartPosition, byte[] data) DecodeScanUpdate(WdsBufferItem bufferItem);
+        (short ScanIndex, byte[] Data) DecodeScanUpdate(WdsBufferItem bufferItem);
 
         WdsBufferItem EncodeSlitPositionScanUpdate(short slitPosition, int count, TimeSpan time);
 
-        (short slitPosition, int count, TimeSpan time) DecodeSlitPositionScanUpdate(WdsBufferItem bufferItem);
+        (short Position, int Count, TimeSpan Time) DecodeSlitPositionScanUpdate(WdsBufferItem bufferItem);
 
         WdsBufferItem EncodeTimerCounterUpdate(WdsTimerCounterMode mode, int currentCount, TimeSpan currentTime);
 
-        (WdsTimerCounterMode mode, int currentCount, TimeSpan currentTime) DecodeTimerCounterUpdate(
+        (WdsTimerCounterMode Mode, int CurrentCount, TimeSpan CurrentTime) DecodeTimerCounterUpdate(
             WdsBufferItem bufferItem);
 
         /// <summary>
@@ -91,11 +91,11 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.DataSerializer
         /// </summary>
         WdsBufferItem EncodeVacuumStateChanged(VacuumId vacuumId, CommonData.DetectorControl.Vacuum.VacuumState vacuumState);
 
-        (VacuumId vacuumId, CommonData.DetectorControl.Vacuum.VacuumState vacuumState) DecodeVacuumStateChanged(WdsBufferItem bufferItem);
+        (VacuumId VacuumId, CommonData.DetectorControl.Vacuum.VacuumState VacuumState) DecodeVacuumStateChanged(WdsBufferItem bufferItem);
 
         WdsBufferItem EncodeZeroOffsetCalibrationUpdate(int gain, int offset);
 
-        (int gain, int offset) DecodeZeroOffsetCalibrationUpdate(WdsBufferItem bufferItem);
+        (int Gain, int Offset) DecodeZeroOffsetCalibrationUpdate(WdsBufferItem bufferItem);
 
         /// <summary>
         /// Builds an item for an event type that carries no payload, such as HomeMotorsStarted or

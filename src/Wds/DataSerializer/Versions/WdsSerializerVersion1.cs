@@ -451,7 +451,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.DataSerializer.Version
                 case WdsBufferType.TimerCounterUpdate:
                 case WdsBufferType.SlitPositionScanUpdate:
                 case WdsBufferType.PropertyBagEvent:
-                case WdsBufferType.AcquisitionCommandCompleted:
+                case WdsBufferType.AcquisitionStarted:
                 case WdsBufferType.AcquisitionFinished:
                     SerializeBufferItemImpl(bufferItem, writer);
                     break;
@@ -607,7 +607,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.DataSerializer.Version
             if (dataOffset + dataLength <= 0)
                 throw new InvalidOperationException("Sub-array must have a size greater than 0.");
 
-            if (dataOffset + dataLength > buffer.Length)
+            if (dataOffset + dataLength * sizeof(int) > buffer.Length)
                 throw new IndexOutOfRangeException("Cannot extract sub-array, not enough elements.");
 
             var resultArray = new int[dataLength];

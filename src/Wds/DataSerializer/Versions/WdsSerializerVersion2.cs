@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using log4net;
 using log4net.Core;
+using NORVOLOR.Mustang.Common.log4net.Logging;
 
 namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.DataSerializer.Versions
 {

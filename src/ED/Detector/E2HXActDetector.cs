@@ -3,10 +3,8 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.ED.Detector
     using System;
     using System.Globalization;
     using System.ServiceModel;
-    using CommonData.Saturn.DetectorDriver;
     using Diagnostics.XAct;
     using Interfaces.Management.Ed;
-    using Log;
     using NORVOLOR.Mustang.Acquisition.CommonData.DetectorControl;
     using NORVOLOR.Mustang.Acquisition.CommonData.DetectorControl.Operation;
     using NORVOLOR.Mustang.Acquisition.CommonData.DetectorControl.Vacuum;

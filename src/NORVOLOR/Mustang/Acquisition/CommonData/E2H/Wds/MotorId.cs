@@ -30,6 +30,12 @@ namespace NORVOLOR.Mustang.Acquisition.CommonData.E2H.Wds
         /// The motor that sets the slit width.
         /// </summary>
         [EnumMember]
-        SlitWidth
+        SlitWidth,
+
+        /// <summary>
+        /// The motor that opens and closes the gate valve.
+        /// </summary>
+        [EnumMember]
+        GateValve
     }
 }

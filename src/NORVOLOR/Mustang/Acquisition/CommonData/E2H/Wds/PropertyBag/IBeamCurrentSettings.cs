@@ -1,0 +1,34 @@
+namespace NORVOLOR.Mustang.Acquisition.CommonData.E2H.Wds.PropertyBag
+{
+    using System;
+
+    using NORVOLOR.Mustang.Acquisition.CommonData.E2H.ElectronicInterface;
+    using NORVOLOR.Mustang.Acquisition.CommonData.Saturn.Acquisition;
+
+    /// <summary>
+    /// The BeamCurrentSettings group of a WDS spectrometer's property bag.
+    /// </summary>
+    [CLSCompliant(false)]
+    public interface IBeamCurrentSettings
+    {
+        /// <summary>
+        /// Gets the AbsorbedCurrent_nA value.
+        /// </summary>
+        double AbsorbedCurrent_nA { get; }
+
+        /// <summary>
+        /// Gets or sets the EnableFaradayCup value.
+        /// </summary>
+        bool EnableFaradayCup { get; set; }
+
+        /// <summary>
+        /// Gets the FaradayCupRelayVoltage value.
+        /// </summary>
+        float FaradayCupRelayVoltage { get; }
+
+        /// <summary>
+        /// Gets or sets the AbsorbedCurrentOptions value.
+        /// </summary>
+        WdsAbsorbedCurrentOptions AbsorbedCurrentOptions { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace NORVOLOR.Mustang.Acquisition.CommonData.Saturn.PropertyBag.Properies
+{
+    /// <summary>
+    /// Gives this namespace a type: the WDS control contract imports it, though it uses nothing from it.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}

@@ -21,6 +21,7 @@ namespace AcquisitionServer
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Scan;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.WD;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.PropertyBag;
 
     /// <summary>
     /// Hosts the stand-in services.
@@ -93,10 +94,15 @@ namespace AcquisitionServer
         public const string DriftCorrectionControl = "DriftCorrectionControl";
 
         /// <summary>
+        /// The name of the WDS spectrometer control service (property bag and side channel) under the base address.
+        /// </summary>
+        public const string WdsControl = "WdsControl";
+
+        /// <summary>
         /// The services in port order: the n-th listens on the base address's port + n, since
         /// Mono's net.tcp cannot share one port between two ServiceHosts.
         /// </summary>
-        private static readonly string[] Names = { ScanControl, ImageAcquisitionControl, FSDAcquisitionControl, EDAcquisitionControl, EBSDCameraAcquisitionControl, DetectorControl, DiagnosticControl, XActDiagnosticControl, XMaxDiagnosticControl, WDAcquisitionControl, WdsAcquisitionControl, OEMSynchronizationControl, DriftCorrectionControl };
+        private static readonly string[] Names = { ScanControl, ImageAcquisitionControl, FSDAcquisitionControl, EDAcquisitionControl, EBSDCameraAcquisitionControl, DetectorControl, DiagnosticControl, XActDiagnosticControl, XMaxDiagnosticControl, WDAcquisitionControl, WdsAcquisitionControl, OEMSynchronizationControl, DriftCorrectionControl, WdsControl };
 
         private readonly List<ServiceHost> hosts = new List<ServiceHost>();
 
@@ -119,6 +125,7 @@ namespace AcquisitionServer
             Open<WdsAcquisitionControlService, IWdsAcquisitionControl>(Address(baseAddress, WdsAcquisitionControl));
             Open<OEMSynchronizationControlService, IOEMSynchronizationControl>(Address(baseAddress, OEMSynchronizationControl));
             Open<DriftCorrectionControlService, IDriftCorrectionControl>(Address(baseAddress, DriftCorrectionControl));
+            Open<WdsControlService, IWdsControl>(Address(baseAddress, WdsControl));
         }
 
         /// <summary>

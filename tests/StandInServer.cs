@@ -7,26 +7,44 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
     using Xunit;
 
     /// <summary>
-    /// The stand-in acquisition server, hosted in the test process on a free port.
+    /// The stand-in acquisition server, hosted in the test process on a free port: one for every
+    /// collection that asks for it, stopped when the last lets it go.
     /// </summary>
     public sealed class StandInServer : IDisposable
     {
-        private readonly Uri baseAddress;
-        private readonly AcquisitionServer.AcquisitionServer server;
+        private static readonly object Gate = new object();
+        private static AcquisitionServer.AcquisitionServer server;
+        private static Uri baseAddress;
+        private static int users;
 
         public StandInServer()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            baseAddress = new Uri("net.tcp://localhost:" + port + "/");
-            server = new AcquisitionServer.AcquisitionServer(baseAddress);
+            lock (Gate)
+            {
+                if (users++ == 0)
+                {
+                    var listener = new TcpListener(IPAddress.Loopback, 0);
+                    listener.Start();
+                    var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                    listener.Stop();
+                    baseAddress = new Uri("net.tcp://localhost:" + port + "/");
+                    server = new AcquisitionServer.AcquisitionServer(baseAddress);
+                }
+            }
         }
 
         public Uri Address(string name) => AcquisitionServer.AcquisitionServer.Address(baseAddress, name);
 
-        public void Dispose() => server.Dispose();
+        public void Dispose()
+        {
+            lock (Gate)
+            {
+                if (--users == 0)
+                {
+                    server.Dispose();
+                }
+            }
+        }
     }
 
     [CollectionDefinition(Name)]

@@ -2,9 +2,6 @@ namespace NORVOLOR.Mustang.Acquisition.CommonData.E2H.Wds.PropertyBag
 {
     using System;
 
-    using NORVOLOR.Mustang.Acquisition.CommonData.E2H.ElectronicInterface;
-    using NORVOLOR.Mustang.Acquisition.CommonData.Saturn.Acquisition;
-
     /// <summary>
     /// The TimerCounterSettings group of a WDS spectrometer's property bag.
     /// </summary>

@@ -4,7 +4,6 @@ namespace NORVOLOR.Mustang.Acquisition.CommonData.E2H.Wds.PropertyBag
 
     using NORVOLOR.Mustang.Acquisition.CommonData.DetectorControl.Vacuum;
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H.ElectronicInterface;
-    using NORVOLOR.Mustang.Acquisition.CommonData.Saturn.Acquisition;
 
     /// <summary>
     /// The VacuumSettings group of a WDS spectrometer's property bag.

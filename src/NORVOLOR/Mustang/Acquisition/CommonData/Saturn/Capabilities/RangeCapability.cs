@@ -53,16 +53,7 @@ namespace NORVOLOR.Mustang.Acquisition.CommonData.Saturn.Capabilities
             public override ValidationResults Validate(object target)
             {
                 var results = new ValidationResults();
-                double value;
-                try
-                {
-                    value = Convert.ToDouble(target, CultureInfo.InvariantCulture);
-                }
-                catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException)
-                {
-                    results.Add(new ValidationResult(FormattableString.Invariant($"{target} is not a number")));
-                    return results;
-                }
+                var value = Convert.ToDouble(target, CultureInfo.InvariantCulture);
 
                 if (value < range.Minimum)
                 {

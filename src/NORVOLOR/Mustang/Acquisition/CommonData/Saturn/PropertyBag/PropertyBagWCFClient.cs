@@ -44,7 +44,7 @@ namespace NORVOLOR.Mustang.Acquisition.CommonData.Saturn.PropertyBag
                 return default(T);
             }
 
-            var type = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
+            var type = typeof(T);
             if (type.IsEnum)
             {
                 return (T)Enum.Parse(type, text);

@@ -5,4 +5,3 @@ using System.Reflection;
 [assembly: AssemblyCopyright("Copyright © Example Analytics Ltd 2018")]
 [assembly: AssemblyVersion("7.1.0.0")]
 [assembly: AssemblyFileVersion("7.1.0.0")]
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("NORVOLOR.Mustang.Acquisition.Interfaces.Tests")]

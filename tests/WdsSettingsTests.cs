@@ -137,6 +137,8 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
                 InfoRequests.Add(path);
                 return null;
             }
+
+            public PropertyObjectInfo[] GetAvailableObjects(bool andDescendants) => throw new NotSupportedException();
         }
     }
 }

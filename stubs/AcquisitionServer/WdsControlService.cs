@@ -153,6 +153,15 @@ namespace AcquisitionServer
         }
 
         /// <inheritdoc />
+        public PropertyObjectInfo[] GetAvailableObjects(bool andDescendants)
+        {
+            lock (sync)
+            {
+                return bag.Objects(andDescendants);
+            }
+        }
+
+        /// <inheritdoc />
         public void HomeMotors(MotorId motorId)
         {
             var state = MotorStatePath(motorId);

@@ -276,6 +276,18 @@ namespace AcquisitionServer
         }
 
         /// <summary>
+        /// Describes the values at the root, or every value, the read-only ones also at their
+        /// DynamicNotifiable paths.
+        /// </summary>
+        /// <param name="andDescendants">Whether the values in groups are described too.</param>
+        /// <returns>The descriptions.</returns>
+        public PropertyObjectInfo[] Objects(bool andDescendants)
+        {
+            var paths = Types.Keys.Where(p => andDescendants || !p.Contains('/')).ToList();
+            return paths.Concat(paths.Where(ReadOnly.Contains).Select(p => Dynamic + p)).Select(Info).ToArray();
+        }
+
+        /// <summary>
         /// Keeps the writable values for the sessions that start later.
         /// </summary>
         public void Save()

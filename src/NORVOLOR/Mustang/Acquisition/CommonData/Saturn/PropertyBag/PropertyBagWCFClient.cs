@@ -1,6 +1,7 @@
 namespace NORVOLOR.Mustang.Acquisition.CommonData.Saturn.PropertyBag
 {
     using System;
+    using System.Collections.Generic;
     using System.Globalization;
     using System.Threading;
     using System.Threading.Tasks;
@@ -83,6 +84,24 @@ namespace NORVOLOR.Mustang.Acquisition.CommonData.Saturn.PropertyBag
         public IPropertyObjectManager GetObjectManager(PropertyPath path)
         {
             return new PropertyObjectManager(channel.GetObjectInfo(path));
+        }
+
+        /// <summary>
+        /// Describes the objects at the top of the bag.
+        /// </summary>
+        /// <returns>The descriptions.</returns>
+        public PropertyObjectInfo[] GetAvailableObjects()
+        {
+            return channel.GetAvailableObjects(false);
+        }
+
+        /// <summary>
+        /// Describes every object of the bag.
+        /// </summary>
+        /// <returns>The descriptions.</returns>
+        public IEnumerable<PropertyObjectInfo> GetAvailableObjectsAndDescendants()
+        {
+            return channel.GetAvailableObjects(true);
         }
 
         /// <summary>

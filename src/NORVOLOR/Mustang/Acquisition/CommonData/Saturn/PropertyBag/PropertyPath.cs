@@ -49,6 +49,38 @@ namespace NORVOLOR.Mustang.Acquisition.CommonData.Saturn.PropertyBag
         }
 
         /// <summary>
+        /// Gets a value indicating whether the path has more than one segment.
+        /// </summary>
+        public bool HasChild => path.Contains("/");
+
+        /// <summary>
+        /// Gets the path below the first segment; empty when there is none.
+        /// </summary>
+        public PropertyPath ChildPath => new PropertyPath(HasChild ? path.Substring(path.IndexOf('/') + 1) : null);
+
+        /// <summary>
+        /// Tells whether two paths are equal.
+        /// </summary>
+        /// <param name="left">A path.</param>
+        /// <param name="right">The other path.</param>
+        /// <returns>Whether their text is equal.</returns>
+        public static bool operator ==(PropertyPath left, PropertyPath right)
+        {
+            return left?.path == right?.path;
+        }
+
+        /// <summary>
+        /// Tells whether two paths differ.
+        /// </summary>
+        /// <param name="left">A path.</param>
+        /// <param name="right">The other path.</param>
+        /// <returns>Whether their text differs.</returns>
+        public static bool operator !=(PropertyPath left, PropertyPath right)
+        {
+            return !(left == right);
+        }
+
+        /// <summary>
         /// Converts text to a path.
         /// </summary>
         /// <param name="path">The text.</param>
@@ -69,7 +101,7 @@ namespace NORVOLOR.Mustang.Acquisition.CommonData.Saturn.PropertyBag
         /// <inheritdoc />
         public bool Equals(PropertyPath other)
         {
-            return other != null && other.path == path;
+            return !(other is null) && other.path == path;
         }
 
         /// <inheritdoc />

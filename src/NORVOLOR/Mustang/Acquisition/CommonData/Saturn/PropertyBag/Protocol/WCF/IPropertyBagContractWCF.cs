@@ -41,5 +41,13 @@ namespace NORVOLOR.Mustang.Acquisition.CommonData.Saturn.PropertyBag.Protocol.WC
         /// <returns>The description; null when the bag holds no such object.</returns>
         [OperationContract]
         PropertyObjectInfo GetObjectInfo(string path);
+
+        /// <summary>
+        /// Describes the objects at the top of the bag, or all of them.
+        /// </summary>
+        /// <param name="andDescendants">Whether the objects below the top are described too.</param>
+        /// <returns>The descriptions.</returns>
+        [OperationContract]
+        PropertyObjectInfo[] GetAvailableObjects(bool andDescendants);
     }
 }

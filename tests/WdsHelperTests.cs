@@ -8,59 +8,82 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H.ElectronicInterface;
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H.Wds;
     using NORVOLOR.Mustang.Acquisition.CommonData.Saturn.Acquisition;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.Detector;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.Helper;
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.PropertyBag;
-    using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.Properties;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.Management.PropertyAccess;
+    using NORVOLOR.Mustang.Acquisition.Interfaces.Management.WDS;
 
     using Xunit;
 
     /// <summary>
-    /// The WDS control client and the settings tree over its property bag, against the stand-in.
+    /// The WDS helpers and device over a control client, against the stand-in.
     /// In the WDS serializer's collection: the stand-in's side channel uses the process's
     /// serializer factory.
     /// </summary>
     [Collection(WdsSerializerTests.WdsCollection)]
-    public class WdsControlClientTests
+    public class WdsHelperTests
     {
         private const string PropertyBagEvent = "PropertyBagEvent";
 
         private readonly StandInServer server;
 
-        public WdsControlClientTests(StandInServer server)
+        public WdsHelperTests(StandInServer server)
         {
             this.server = server;
         }
 
         [Fact]
-        public void CommandsReachTheStandInAndEachNotificationItsEvent()
+        public void ControlHelperCommandsReachTheStandInAndItsEventsTheCaller()
         {
             using (var client = Connect())
             {
+                var control = new WdsControlHelper(client);
                 var events = Record(client);
-                var settings = new WdsSettings(client.PropertyBag, false);
+                var settings = new WdsDetectorPropertiesHelper(client, false).WDSettings;
 
-                client.HomeMotors(MotorId.Scan);
+                control.HomeMotors(MotorId.Scan);
                 Assert.Equal("HomeMotorsStarted", events.Next(PropertyBagEvent));
                 Assert.Equal("HomeMotorsFinished Completed", events.Next(PropertyBagEvent));
                 Assert.True(settings.MotorSettings.MotorsHomed);
 
-                client.OpenGateValve();
+                control.OpenGateValve();
                 Assert.Equal("MotorMoveFinished GateValve Completed", events.Next(PropertyBagEvent));
                 Assert.Equal(GateValvePositionState.Open, settings.MotorSettings.GateValve.PositionState);
-                client.CloseGateValve();
-                client.AbortMotorMove();
+                control.CloseGateValve();
+                control.AbortMotorMove();
                 Assert.Equal("MotorMoveFinished GateValve Aborted", events.Next(PropertyBagEvent, "MotorMoveFinished GateValve Completed"));
 
                 settings.ScanSettings.Speed = 77;
-                client.SavePersistentData();
+                control.SavePersistentData();
                 using (var next = Connect())
                 {
-                    Assert.Equal(77, new WdsSettings(next.PropertyBag, false).ScanSettings.Speed);
+                    Assert.Equal(77, new WdsDetectorPropertiesHelper(next, false).WDSettings.ScanSettings.Speed);
                 }
+
+                settings.PHASettings.FPCHVEnable = true;
+                Assert.Equal("HVSettled FPC", events.Next(PropertyBagEvent));
+                settings.VacuumSettings.MicroscopeVacuumInputSignalPolarity = SignalPolarity.ActiveLow;
+                Assert.Equal(
+                    new[] { "HVOffInterlock", "VacuumStateChanged Microscope Vented" },
+                    new[] { events.Next(PropertyBagEvent), events.Next(PropertyBagEvent) }.OrderBy(l => l));
+                Assert.Equal(VoltageState.Off, settings.PHASettings.FPCHVState);
+            }
+        }
+
+        [Fact]
+        public void AcquisitionHelperRunsEachModeAndPausesResumesAndStops()
+        {
+            using (var client = Connect())
+            {
+                var acquisition = new WdsAcquisitionHelper(client);
+                var events = Record(client);
+                var settings = new WdsDetectorPropertiesHelper(client, false).WDSettings;
 
                 settings.AcquisitionMode = WdsAcquisitionMode.Mapping;
                 settings.MappingSettings.FrameCount = 2;
                 settings.MappingSettings.PixelsPerFrame = 40;
-                client.StartAcquisition();
+                acquisition.StartAcquisition();
                 Assert.Equal("AcquisitionStarted", events.Next(PropertyBagEvent));
                 for (var frame = 0; frame < 2; frame++)
                 {
@@ -74,7 +97,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
 
                 settings.AcquisitionMode = WdsAcquisitionMode.Mca;
                 settings.McaSettings.AcquisitionTime_ms = 100;
-                var spectrum = Run(client, events, 3);
+                var spectrum = Run(acquisition, events, 3);
                 Assert.Equal(new[] { "AcquisitionStarted", "AcquisitionFinished Completed" }, new[] { spectrum[0], spectrum[2] });
                 var mca = spectrum[1].Split(' ');
                 Assert.Equal("MCADataUpdate", mca[0]);
@@ -84,43 +107,35 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
                 settings.ScanSettings.NumberOfBins = 60;
                 Assert.Equal(
                     new[] { "AcquisitionStarted", "ScanObjectStarting 0", "ScanDataUpdate 0 50", "ScanDataUpdate 50 10", "ScanObjectComplete 0", "AcquisitionFinished Completed" },
-                    Run(client, events, 6).Select(Shape));
+                    Run(acquisition, events, 6).Select(Shape));
 
                 settings.AcquisitionMode = WdsAcquisitionMode.TimerCounter;
                 settings.TimerCounterSettings.Mode = WdsTimerCounterMode.Count;
                 settings.TimerCounterSettings.PresetCount = 400;
-                Assert.Equal("TimerCounterUpdate Count 400 00:00:00.0400000", Run(client, events, 6)[4]);
+                Assert.Equal("TimerCounterUpdate Count 400 00:00:00.0400000", Run(acquisition, events, 6)[4]);
 
                 settings.AcquisitionMode = WdsAcquisitionMode.SlitPositionScan;
                 settings.SlitPositionScanSettings.StartPosition = 0;
                 settings.SlitPositionScanSettings.EndPosition = 40;
                 settings.SlitPositionScanSettings.StepSize = 20;
-                Assert.Equal(new[] { "0", "20", "40" }, Run(client, events, 5).Skip(1).Take(3).Select(l => l.Split(' ')[1]));
+                Assert.Equal(new[] { "0", "20", "40" }, Run(acquisition, events, 5).Skip(1).Take(3).Select(l => l.Split(' ')[1]));
 
                 settings.AcquisitionMode = WdsAcquisitionMode.ZeroOffsetCalibration;
                 settings.ZeroOffsetCalibrationSettings.GainsToCalibrate = new[] { 3, 7 };
-                var calibrated = Run(client, events, 4).Skip(1).Take(2).Select(l => l.Split(' ')).ToList();
+                var calibrated = Run(acquisition, events, 4).Skip(1).Take(2).Select(l => l.Split(' ')).ToList();
                 Assert.Equal(new[] { "3", "7" }, calibrated.Select(f => f[1]));
                 Assert.Equal(calibrated.Select(f => int.Parse(f[2])), settings.ZeroOffsetCalibrationSettings.Offsets);
 
                 settings.AcquisitionMode = WdsAcquisitionMode.Mapping;
                 settings.MappingSettings.FrameCount = 1000;
-                client.StartAcquisition();
+                acquisition.StartAcquisition();
                 Assert.Equal("AcquisitionStarted", events.Next(PropertyBagEvent));
-                Assert.True(client.TryPauseAcquisition());
-                Assert.False(client.TryPauseAcquisition());
-                Assert.True(client.TryResumeAcquisition());
-                client.StopAcquisition(StopMode.Immediate);
+                Assert.True(acquisition.TryPauseAcquisition());
+                Assert.False(acquisition.TryPauseAcquisition());
+                Assert.True(acquisition.TryResumeAcquisition());
+                acquisition.StopAcquisition(StopMode.Immediate);
                 Assert.Equal("AcquisitionFinished Stopped", events.Next(PropertyBagEvent, "Acquisition" + "Frame", "MappingDataUpdate"));
-                Assert.False(client.TryResumeAcquisition());
-
-                settings.PHASettings.FPCHVEnable = true;
-                Assert.Equal("HVSettled FPC", events.Next(PropertyBagEvent));
-                settings.VacuumSettings.MicroscopeVacuumInputSignalPolarity = SignalPolarity.ActiveLow;
-                Assert.Equal(
-                    new[] { "HVOffInterlock", "VacuumStateChanged Microscope Vented" },
-                    new[] { events.Next(PropertyBagEvent), events.Next(PropertyBagEvent) }.OrderBy(l => l));
-                Assert.Equal(VoltageState.Off, settings.PHASettings.FPCHVState);
+                Assert.False(acquisition.TryResumeAcquisition());
             }
         }
 
@@ -129,8 +144,9 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
         {
             using (var client = Connect())
             {
+                var helper = new WdsDetectorPropertiesHelper(client, false);
                 var first = true;
-                client.PropertyChanged += (s, e) =>
+                helper.PropertyChanged += (s, e) =>
                 {
                     if (first)
                     {
@@ -139,7 +155,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
                     }
                 };
                 var events = Record(client);
-                var settings = new WdsSettings(client.PropertyBag, false);
+                var settings = helper.WDSettings;
 
                 settings.AcquisitionMode = WdsAcquisitionMode.Scan;
                 settings.ScanSettings.Speed = 60;
@@ -152,7 +168,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
                 Assert.Equal(
                     new[] { "ScanSettings/Speed=60", "MotorSettings/Slit/TargetPosition=120", "MotorSettings/CrystalChange/TargetPosition=2", "ZeroOffsetCalibrationSettings/GainsToCalibrate=3,7,12" },
                     Enumerable.Range(0, 4).Select(i => events.Next().Substring(PropertyBagEvent.Length + 1)));
-                var cached = new WdsSettings(client.PropertyBag, true);
+                var cached = new WdsDetectorPropertiesHelper(client, true).WDSettings;
                 Assert.Equal(WdsAcquisitionMode.Scan, cached.AcquisitionMode);
                 Assert.Equal(60, cached.ScanSettings.Speed);
                 Assert.Equal(120, cached.MotorSettings.Slit.TargetPosition);
@@ -161,6 +177,32 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
                 Assert.Equal(new[] { 3, 7, 12 }, settings.ZeroOffsetCalibrationSettings.GainsToCalibrate);
                 Assert.Equal(AcquisitionStates.Idle, settings.AcquisitionState);
                 Assert.True(client.PropertyBag.Contains("DynamicNotifiable/AcquisitionState"));
+            }
+        }
+
+        [Fact]
+        public void DevicePublishesItsHealthPropertiesAndReadsThemTypedFromTheBag()
+        {
+            using (var client = Connect())
+            using (var device = new WDSDevice(client, "WDS"))
+            {
+                var published = device.GetPublishedProperties(false);
+                Assert.Equal(
+                    new[] { "P24V", "P15V", "N15V", "MotorSupplyVoltage", "MotorHoldVoltage", "P2V5RefADCValue", "RatemeterOutputVoltage", "P10SolenoidVoltage", "MicroscopeVacuumState", "SpectrometerVacuumGaugeADCValue", "SpectrometerVacuumState", "Temperature1", "Temperature2" },
+                    published.Select(p => p.PropertyName));
+                Assert.All(published, p => Assert.True(p.IsDynamic && p.Category == PropertyCategory.Device));
+
+                var values = device.ReadProperties(new[] { WDSPropertyNames.P24V, WDSPropertyNames.P2V5RefADCValue, WDSPropertyNames.SpectrometerVacuumState, "FirmwareRevision", "MotorSettings/MotorsHomed", "MonitoringSettings/Nothing" });
+                Assert.Equal(
+                    new[] { "P24V +24V Double 24.1 Volts f3", "P2V5RefADCValue +2.5V Ref ADC Value Int64 2048  ", "SpectrometerVacuumState Spectrometer Vacuum State String Evacuated  ", "FirmwareRevision FirmwareRevision UInt64 412  ", "MotorSettings/MotorsHomed MotorsHomed Boolean False  " },
+                    values.Take(5).Select(v => FormattableString.Invariant($"{v.Id} {v.DisplayName} {v.Value.GetType().Name} {v.Value} {v.Units} {v.Format}")));
+                Assert.True(values.Last().IsError);
+
+                PropertyValueUpdateEventArgs update = null;
+                device.EdDetectorPropertyUpdateEvent += (s, e) => update = e;
+                device.RefreshProperties(new[] { WDSPropertyNames.Temperature2 });
+                Assert.Equal(29.8, (double)update.Values.Single().Value, 3);
+                Assert.Empty(device.DeviceCapabilities.ValueLimits);
             }
         }
 
@@ -179,40 +221,42 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
             return string.Join(" ", fields);
         }
 
-        private static List<string> Run(WdsControlClient client, WdsNotifyRecorder events, int count)
+        private static List<string> Run(WdsAcquisitionHelper acquisition, WdsNotifyRecorder events, int count)
         {
-            client.StartAcquisition();
+            acquisition.StartAcquisition();
             return Enumerable.Range(0, count).Select(i => events.Next(PropertyBagEvent)).ToList();
         }
 
         private WdsControlClient Connect() => new WdsControlClient(server.Address(AcquisitionServer.AcquisitionServer.WdsControl));
 
         /// <summary>
-        /// Forwards each event of a client to a recorder, as the notification it came from.
+        /// Forwards each event of a client's helpers to a recorder, as the notification it came from.
         /// </summary>
         private static WdsNotifyRecorder Record(WdsControlClient client)
         {
             var recorder = new WdsNotifyRecorder();
             IWdsNotify notify = recorder;
-            client.AcquisitionFinished += (s, e) => notify.AcquisitionFinished(e.Value);
-            client.AcquisitionFrameComplete += (s, e) => notify.AcquisitionFrameComplete(e.Value);
-            client.AcquisitionFrameStarting += (s, e) => notify.AcquisitionFrameStarting(e.Value);
-            client.AcquisitionStarted += (s, e) => notify.AcquisitionStarted();
-            client.HomeMotorsFinished += (s, e) => notify.HomeMotorsFinished(e.Value);
-            client.HomeMotorsStarted += (s, e) => notify.HomeMotorsStarted();
-            client.HVOffInterlock += (s, e) => notify.HVOffInterlock();
-            client.HVSettled += (s, e) => notify.HVSettled(e.Value);
-            client.MappingDataUpdate += (s, e) => notify.MappingDataUpdate(e.Frame, e.PixelStartIndex, e.Data);
-            client.MCADataUpdate += (s, e) => notify.MCADataUpdate(e.TotalCounts, e.Data);
-            client.MotorMoveFinished += (s, e) => notify.MotorMoveFinished(e.MotorId, e.MotorMoveStatus);
-            client.ScanDataUpdate += (s, e) => notify.ScanDataUpdate(e.DataStartPosition, e.Data);
-            client.SlitPositionScanUpdate += (s, e) => notify.SlitPositionScanUpdate(e.SlitPosition, e.Count, e.Time);
-            client.ScanObjectComplete += (s, e) => notify.ScanObjectComplete(e.Value);
-            client.ScanObjectStarting += (s, e) => notify.ScanObjectStarting(e.Value);
-            client.TimerCounterUpdate += (s, e) => notify.TimerCounterUpdate(e.Mode, e.CurrentCount, e.CurrentTime);
-            client.VacuumStateChanged += (s, e) => notify.VacuumStateChanged(e.VacuumId, e.VacuumState);
-            client.ZeroOffsetCalibrationDataUpdate += (s, e) => notify.ZeroOffsetCalibrationDataUpdate(e.Gain, e.Offset);
-            client.PropertyChanged += (s, e) => notify.PropertyBagEvent(e.FullPath + "=" + e.State);
+            var control = new WdsControlHelper(client);
+            var acquisition = new WdsAcquisitionHelper(client);
+            acquisition.AcquisitionFinished += (s, e) => notify.AcquisitionFinished(e.Value);
+            acquisition.AcquisitionFrameComplete += (s, e) => notify.AcquisitionFrameComplete(e.Value);
+            acquisition.AcquisitionFrameStarting += (s, e) => notify.AcquisitionFrameStarting(e.Value);
+            acquisition.AcquisitionStarted += (s, e) => notify.AcquisitionStarted();
+            control.HomeMotorsFinished += (s, e) => notify.HomeMotorsFinished(e.Value);
+            control.HomeMotorsStarted += (s, e) => notify.HomeMotorsStarted();
+            control.HVOffInterlock += (s, e) => notify.HVOffInterlock();
+            control.HVSettled += (s, e) => notify.HVSettled(e.Value);
+            acquisition.MappingDataUpdate += (s, e) => notify.MappingDataUpdate(e.Frame, e.PixelStartIndex, e.Data);
+            acquisition.MCADataUpdate += (s, e) => notify.MCADataUpdate(e.TotalCounts, e.Data);
+            control.MotorMoveFinished += (s, e) => notify.MotorMoveFinished(e.MotorId, e.MotorMoveStatus);
+            acquisition.ScanDataUpdate += (s, e) => notify.ScanDataUpdate(e.DataStartPosition, e.Data);
+            acquisition.SlitPositionScanUpdate += (s, e) => notify.SlitPositionScanUpdate(e.SlitPosition, e.Count, e.Time);
+            acquisition.ScanObjectComplete += (s, e) => notify.ScanObjectComplete(e.Value);
+            acquisition.ScanObjectStarting += (s, e) => notify.ScanObjectStarting(e.Value);
+            acquisition.TimerCounterUpdate += (s, e) => notify.TimerCounterUpdate(e.Mode, e.CurrentCount, e.CurrentTime);
+            control.VacuumStateChanged += (s, e) => notify.VacuumStateChanged(e.VacuumId, e.VacuumState);
+            acquisition.ZeroOffsetCalibrationDataUpdate += (s, e) => notify.ZeroOffsetCalibrationDataUpdate(e.Gain, e.Offset);
+            new WdsDetectorPropertiesHelper(client, false).PropertyChanged += (s, e) => notify.PropertyBagEvent(e.FullPath + "=" + e.State);
             return recorder;
         }
     }

@@ -1,6 +1,7 @@
 namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
 {
     using System;
+    using System.ServiceModel;
 
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H;
     using NORVOLOR.Mustang.Acquisition.CommonData.E2H.Acquisition;
@@ -24,6 +25,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
         public void AcquisitionStreamsLetterboxImagesAndPauses()
         {
             var notify = new EBSDNotifyRecorder();
+            // CreateClient takes the endpoint that the test's App.config names.
             var client = EBSDCameraAcquisitionControlClient.CreateClient(notify, server.Address(AcquisitionServer.AcquisitionServer.EBSDCameraAcquisitionControl));
             try
             {
@@ -47,6 +49,8 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
                 Assert.Equal("Resumed", notify.Next());
                 client.Stop(StopMode.Immediate);
                 Assert.Equal("Finished Stopped", notify.Next("ImageData"));
+                client.Dispose();
+                Assert.Equal(CommunicationState.Closed, client.State);
             }
             finally
             {

@@ -58,6 +58,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
             Assert.Equal(0, faults);
             client.Dispose();
             server.Dispose();
+            server.Finished(AcquisitionResult.Completed); // disposed: dropped
         }
 
         [Fact]

@@ -63,6 +63,9 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Camera
         public EBSDCameraAcquisitionControlClient(string endpointConfigurationName, IEBSDCameraAcquisitionNotify callback, Uri address)
             : base(callback, endpointConfigurationName, new EndpointAddress(address))
         {
+            this.clientProxy = EBSDCameraAcquisitionConnectionFactory.ProxyObject(callback);
+            clientProxy.ConnectionFaulted += OnClientProxyFaulted;
+            this.clientProxy.Connect(this);
         }
 
         /// <summary>
@@ -285,6 +288,9 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Camera
                         clientProxy.ConnectionFaulted -= OnClientProxyFaulted;
                         clientProxy.Dispose();
                     }
+
+                    // This Dispose hides the base class's, so the channel is ended here.
+                    Abort();
                 }
 
                 disposedValue = true;

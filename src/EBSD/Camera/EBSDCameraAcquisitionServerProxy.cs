@@ -29,10 +29,13 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Camera
         }
         private void ServerConnection_Connected(object sender, EventArgs e)
         {
-            if(serverConnection.Status == ConnectionStatus.Connected)
+            lock (lockObject)
             {
-                writer = new BinaryWriter(serverConnection.CommunicationStream);
-                connected = true;
+                if(serverConnection.Status == ConnectionStatus.Connected)
+                {
+                    writer = new BinaryWriter(serverConnection.CommunicationStream);
+                    connected = true;
+                }
             }
         }
 
@@ -59,22 +62,27 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Camera
 
         public void Dispose()
         {
-            try
+            lock (lockObject)
             {
-                writer.Flush();
-            }
-            catch
-            {
-                // Connection was most likely lost. ignore...
-            }
+                // Later events find no connection instead of a disposed writer.
+                connected = false;
+                try
+                {
+                    writer.Flush();
+                }
+                catch
+                {
+                    // Connection was most likely lost. ignore...
+                }
 
-            try
-            {
-                writer.Dispose();
-            }
-            catch
-            {
-                // Connection was most likely lost. ignore...
+                try
+                {
+                    writer.Dispose();
+                }
+                catch
+                {
+                    // Connection was most likely lost. ignore...
+                }
             }
         }
 

@@ -175,10 +175,10 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Detector
         {
             try
             {
-                // The first status property whose full path ends with the id wins, ignoring case,
+                // The first status property whose last path segment is the id wins, ignoring case,
                 // so an id that is the tail of a longer id (for example "Status" and
-                // "Sensor_Status") can pick up the other property if it comes first in the list.
-                var publishedProperty = saturnEbsdCameraStatusHelper!.Properties.FirstOrDefault(p => (p.FullPath.EndsWith(propertyId, StringComparison.OrdinalIgnoreCase)));
+                // "Sensor_Status") does not pick up the other property.
+                var publishedProperty = saturnEbsdCameraStatusHelper!.Properties.FirstOrDefault(p => string.Equals(PropertyIdFromPath(p.FullPath!), propertyId, StringComparison.OrdinalIgnoreCase));
                 // A missing property becomes an empty string. That converts to "" for string but
                 // throws FormatException for numeric and Boolean types, which the caller turns
                 // into an error value.
@@ -339,7 +339,8 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Detector
         private PropertyValue GetValueByName(string propertyId)
         {
 
-            if (propertyId == EBSDPropertyNames.HandsetConnected)
+            // After Dispose the handset helper is gone, so the id gets the error value below.
+            if (propertyId == EBSDPropertyNames.HandsetConnected && saturnEbsdHandsetHelper != null)
             {
                 return new PropertyValue(propertyId, EBSDPropertyNames.HandsetConnected, this.HasHandset);
             }

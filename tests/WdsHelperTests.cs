@@ -13,6 +13,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
     using NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.PropertyBag;
     using NORVOLOR.Mustang.Acquisition.Interfaces.Management.PropertyAccess;
     using NORVOLOR.Mustang.Acquisition.Interfaces.Management.WDS;
+    using NORVOLOR.Mustang.Common;
 
     using Xunit;
 
@@ -203,6 +204,10 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
                 device.RefreshProperties(new[] { WDSPropertyNames.Temperature2 });
                 Assert.Equal(29.8, (double)update.Values.Single().Value, 3);
                 Assert.Empty(device.DeviceCapabilities.ValueLimits);
+
+                // A limit added after a read shows in the next read.
+                ((WDSCapabilities)device.DeviceCapabilities).AddValueCapability(WDSPropertyNames.P24V, new Range<double>(22.8, 25.2));
+                Assert.Equal(25.2, device.DeviceCapabilities.ValueLimits[WDSPropertyNames.P24V].Max);
             }
         }
 

@@ -1,7 +1,9 @@
 namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
 {
     using System;
+    using System.Collections.Generic;
     using System.Linq;
+    using System.ServiceModel.Description;
     using System.Threading;
 
     using NORVOLOR.Mustang.Acquisition.CommonData.DetectorControl.Vacuum;
@@ -47,6 +49,10 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
                 server.Disconnected();
                 Assert.True(faulted.Wait(5000));
             }
+
+            // The same notifications are one-way callbacks of the control contract.
+            var callbacks = ContractDescription.GetContract(typeof(IWdsControl)).Operations.Where(o => o.IsOneWay && o.Messages[0].Direction == MessageDirection.Output);
+            Assert.Subset(new HashSet<string>(callbacks.Select(o => o.Name)), new HashSet<string>(typeof(IWdsNotify).GetMethods().Select(m => m.Name)));
         }
 
         private static void Send(IWdsNotify notify)

@@ -65,19 +65,17 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
         }
 
         [Fact]
-        public void ABagLostToANullReferenceIsDroppedWhileOtherFailuresReachTheCaller()
+        public void AFailedReadReachesTheCallerAndTheBagServesTheNextCalls()
         {
             var service = new TextBagService { Failure = new NullReferenceException() };
             var settings = new WdsSettings(new PropertyBagWCFClient(service), true);
 
-            Assert.Equal(0, settings.ScanSettings.Speed);
+            Assert.Throws<NullReferenceException>(() => settings.ScanSettings.Speed);
             service.Failure = null;
             service["ScanSettings/Speed"] = "40";
             settings.ScanSettings.Speed = 50;
-            Assert.Equal(0, settings.ScanSettings.Speed);
-            Assert.Equal("40", service["ScanSettings/Speed"]);
-            service["PHASettings/Threshold"] = "3";
-            Assert.Equal(3, settings.PHASettings.Threshold);
+            Assert.Equal(50, settings.ScanSettings.Speed);
+            Assert.Equal("50", service["ScanSettings/Speed"]);
 
             service.Failure = new TimeoutException();
             Assert.Throws<TimeoutException>(() => settings.PHASettings.Threshold);

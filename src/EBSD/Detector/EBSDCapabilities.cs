@@ -34,6 +34,8 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Detector
         {
             // A second call for the same name replaces the earlier range instead of throwing.
             valueLimits[propertyName] = capability;
+            // Dropping the cached copy makes the next ValueLimits read publish this range.
+            publishedValueLimits = null;
         }
 
         /// <summary>
@@ -53,8 +55,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Detector
         {
             get
             {
-                // Built once and then reused, so ranges added after the first read are not visible
-                // until ClearValueCapabilities resets the cache.
+                // Built on the first read after a change and then reused until the next change.
                 if (publishedValueLimits == null)
                     publishedValueLimits = valueLimits.ToReadOnlyDictionary();
                 return publishedValueLimits;

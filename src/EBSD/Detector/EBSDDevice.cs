@@ -391,12 +391,13 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Detector
         {
             // Built once from the helper's properties on first use and cached from then on.
             // Properties the helper adds later are not seen. When two paths end in the same id,
-            // the later one replaces the earlier.
+            // the later one replaces the earlier. The dictionary is filled before it is published,
+            // so a concurrent first read never sees it half built.
             get
             {
                 if (availableProperties == null)
                 {
-                    availableProperties = new Dictionary<string, SaturnPropertyAsString>();
+                    var properties = new Dictionary<string, SaturnPropertyAsString>();
                     foreach (SaturnPropertyAsString property in saturnEbsdCameraStatusHelper!.Properties)
                     {
                         string propertyId = PropertyIdFromPath(property.FullPath!);
@@ -405,9 +406,10 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.EBSD.Detector
                         // collide on the "" key.
                         if (!string.IsNullOrEmpty(propertyId))
                         {
-                            availableProperties[propertyId] = property;
+                            properties[propertyId] = property;
                         }
                     }
+                    availableProperties = properties;
                 }
 
                 return availableProperties;

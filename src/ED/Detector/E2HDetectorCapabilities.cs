@@ -10,7 +10,7 @@ using System.Collections.ObjectModel;
 namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.ED.Detector
 {
     /// <summary>
-    /// Limits handed to the UI; read-only snapshots are cached and rebuilt only after clearing.
+    /// Limits handed to the UI; read-only snapshots are cached and rebuilt after each change.
     /// </summary>
     public sealed class E2HDetectorCapabilities : IEdDetectorCapabilities  
     {
@@ -53,9 +53,9 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.ED.Detector
 
         public void AddValueCapability(string propertyName, Range<double> capability)
         {
-            // Does not reset the cached snapshot, so limits added after ValueLimits was read stay
-            // hidden until ClearValueCapabilities is called.
             this.valueLimits[propertyName] = capability;
+            // Dropping the cache makes the next read show this limit.
+            publishedValueLimits = null;
         }
 
         public void ClearValueCapabilities()

@@ -39,9 +39,9 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.Detector
         /// </summary>
         public void AddValueCapability(string propertyName, Range<double> capability)
         {
-            // An existing published snapshot is not reset here, so ValueLimits will not show this
-            // limit until ClearValueCapabilities runs.
             valueLimits[propertyName] = capability;
+            // Dropping the snapshot makes the next ValueLimits read show this limit.
+            this.publishedValueLimits = null;
         }
         
         public void ClearValueCapabilities()
@@ -56,8 +56,8 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.Detector
         {
             get
             {
-                // The snapshot is built on the first read and then reused; it is built without
-                // locking.
+                // The snapshot is built on the first read after a change and then reused; it is
+                // built without locking.
                 if (publishedValueLimits == null)
                 {
                     publishedValueLimits = valueLimits.ToReadOnlyDictionary();

@@ -43,6 +43,7 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.Detector
         private readonly Dictionary<string, PropertyBagInterface.PropertyPath> propertyLookup;
         private bool disposed;
         private List<PropertyBagInterface.PropertyObjectInfo> availableProperties;
+        private readonly object availablePropertiesLock = new object();
 
         private LockingList<PropertyIdentifier> publishedIdentifiers = new LockingList<PropertyIdentifier>();
 
@@ -259,13 +260,17 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.Detector
             get
             {
                 // Built once, on first use, and then cached; properties the detector adds later
-                // are not picked up. Display text is injected only on this first fill.
-                if (availableProperties == null)
+                // are not picked up. Display text is injected only on this first fill, under the
+                // lock, so no reader sees the list before it is labelled.
+                lock (availablePropertiesLock)
                 {
-                    availableProperties = new List<PropertyBagInterface.PropertyObjectInfo>(wdsControlClient.PropertyBag.GetAvailableObjectsAndDescendants());
-                    InjectDisplayText();
+                    if (availableProperties == null)
+                    {
+                        availableProperties = new List<PropertyBagInterface.PropertyObjectInfo>(wdsControlClient.PropertyBag.GetAvailableObjectsAndDescendants());
+                        InjectDisplayText();
+                    }
+                    return availableProperties;
                 }
-                return availableProperties;
             }
         }
 

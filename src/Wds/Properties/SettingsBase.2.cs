@@ -135,8 +135,6 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.Properties
             // Lets the debugger run other threads while evaluating this call, since the property
             // bag call may wait on another thread.
             System.Diagnostics.Debugger.NotifyOfCrossThreadDependency();
-            // When GetAndLog has cleared the property bag after a connection failure, sets are
-            // silently dropped. They are still logged as though they were set.
             this.PropertyBag?.SetValue(propertyPath, value);
             this.Log.Debug($"Set {propertyName}:{value}");
         }
@@ -181,17 +179,14 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.Properties
             }
             catch (NullReferenceException)
             {
-                // A connection failure drops the property bag for the rest of this object's life.
-                // Every later get returns default(T), and every later set is skipped.
-                this.PropertyBag = null;
+                // A connection failure reaches the caller; the property bag is kept, so later
+                // gets and sets try it again.
+                throw;
             }
             catch (EndpointNotFoundException)
             {
-                this.PropertyBag = null;
+                throw;
             }
-
-            // Reached only after an exception, so this is always default(T).
-            return value;
         }
 
         /// <summary>

@@ -101,15 +101,14 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.Properties
             // Lets the debugger evaluate the remote call that follows while other threads are
             // suspended.
             Debugger.NotifyOfCrossThreadDependency();
-            // With no bag (null, or cleared after a failed read) the write is skipped silently but
-            // still logged.
+            // With no bag the write is skipped silently but still logged.
             this.PropertyBag?.SetValue(propertyPath, value);
             this.Log.Debug($"Set {propertyName}:{value}");
         }
 
         /// <summary>
-        /// Returns default(T) when the bag is null or the call fails; it never throws for a lost
-        /// connection.
+        /// Returns default(T) when the bag is null; a failed call reaches the caller and the bag is
+        /// kept for the next one.
         /// </summary>
         protected T GetAndLog<T>([CallerMemberName] string propertyName = "")
         {
@@ -141,13 +140,11 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.Properties
             }
             catch (NullReferenceException)
             {
-                this.PropertyBag = null;
-                return value;
+                throw;
             }
             catch (System.ServiceModel.EndpointNotFoundException)
             {
-                this.PropertyBag = null;
-                return value;
+                throw;
             }
         }
 

@@ -118,6 +118,10 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.Wds.DataSerializer.Version
             {
                 try
                 {
+                    // A frame that never completed leaves its file open: it is ended here.
+                    if (streamWriter != null)
+                        CloseRawDataFile();
+
                     rawDataFilePath = Path.Combine(rawDataPath, DateTime.Now.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture));
                     rawDataFilePath += $"_{frame}.dat";
 

@@ -253,12 +253,28 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H
             var channel = server as ICommunicationObject;
 
             // Close is only attempted on a channel that is still usable; calling Close on a
-            // Faulted channel would throw, and a closed or closing one needs no further close.
+            // Faulted channel would throw, so a faulted one, or one whose Close fails, is aborted.
+            // A closed or closing one needs no further close.
             if (channel != null && channel.State != CommunicationState.Closed &&
                 channel.State != CommunicationState.Closing &&
                 channel.State != CommunicationState.Faulted)
             {
-                channel.Close();
+                try
+                {
+                    channel.Close();
+                }
+                catch (CommunicationException)
+                {
+                    channel.Abort();
+                }
+                catch (TimeoutException)
+                {
+                    channel.Abort();
+                }
+            }
+            else if (channel != null && channel.State == CommunicationState.Faulted)
+            {
+                channel.Abort();
             }
         }
         #endregion

@@ -444,8 +444,8 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.ED.Detector
 
         #region public XActDiagnosticClient - connection helper
         /// <summary>
-        /// Close is called only while the channel is still open or opening. A faulted or closing
-        /// channel is left as it is.
+        /// Close is called only while the channel is still open or opening. A faulted channel, or
+        /// one whose Close fails, is aborted; a closing channel is left as it is.
         /// </summary>
         public void Dispose()
         {
@@ -456,8 +456,22 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.ED.Detector
                     && server.State != CommunicationState.Closing
                     && server.State != CommunicationState.Faulted)
                 {
-                    // WCF Close can throw. If it does, the reference below is not cleared.
-                    server.Close();
+                    try
+                    {
+                        server.Close();
+                    }
+                    catch (CommunicationException)
+                    {
+                        server.Abort();
+                    }
+                    catch (TimeoutException)
+                    {
+                        server.Abort();
+                    }
+                }
+                else if (server.State == CommunicationState.Faulted)
+                {
+                    server.Abort();
                 }
 
                 // After this, members that use the server throw NullReferenceException. A second

@@ -753,15 +753,30 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.E2H.ED.Detector
         /// </summary>
         public void Dispose()
         {
-            // Close is only called from a state that can still close cleanly. A faulted channel is
-            // skipped because WCF's Close on a faulted channel throws.
+            // Close is only called from a state that can still close cleanly. A faulted channel,
+            // on which WCF's Close throws, or one whose Close fails, is aborted.
             if (server is ICommunicationObject c)
             {
                 if (c.State != CommunicationState.Closed
                     && c.State != CommunicationState.Closing
                     && c.State != CommunicationState.Faulted)
                 {
-                    c.Close();
+                    try
+                    {
+                        c.Close();
+                    }
+                    catch (CommunicationException)
+                    {
+                        c.Abort();
+                    }
+                    catch (TimeoutException)
+                    {
+                        c.Abort();
+                    }
+                }
+                else if (c.State == CommunicationState.Faulted)
+                {
+                    c.Abort();
                 }
                 // After disposal of a WCF-backed detector the server field is null, so any later
                 // property or limit access fails. Dispose must therefore be the last call made on

@@ -72,7 +72,6 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
 
             Assert.Throws<NullReferenceException>(() => settings.ScanSettings.Speed);
             service.Failure = null;
-            service["ScanSettings/Speed"] = "40";
             settings.ScanSettings.Speed = 50;
             Assert.Equal(50, settings.ScanSettings.Speed);
             Assert.Equal("50", service["ScanSettings/Speed"]);

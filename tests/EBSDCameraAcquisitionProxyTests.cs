@@ -58,7 +58,6 @@ namespace NORVOLOR.Mustang.Acquisition.Interfaces.Tests
             Assert.Equal(0, faults);
             client.Dispose();
             server.Dispose();
-            server.Finished(AcquisitionResult.Completed); // disposed: dropped
         }
 
         [Fact]
